@@ -1,0 +1,465 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+[Serializable]
+public class DragRigidbody : MonoBehaviour
+{
+	public float spring;
+
+	public float damper;
+
+	public float drag;
+
+	public float angularDrag;
+
+	public float distance;
+
+	public bool attachToCenterOfMass;
+
+	private SpringJoint springJoint;
+
+	private bool clocheDragging;
+
+	private GameObject cloche;
+
+	private GameObject cameraButton2;
+
+	private bool buttonAccelerometer;
+
+	private bool buttonView;
+
+	private bool clocheCannonDragging;
+
+	private bool buttonCannon;
+
+	private bool buttonFire;
+
+	private Rigidbody clocheCannon;
+
+	private GameObject mainBoat;
+
+	private string boatSpeed;
+
+	private gUIlast scriptGUI;
+
+	private string timone_tag;
+
+	private string cloche_tag;
+
+	private bool isCannonInterface;
+
+	private CannonScript scriptCannonScript;
+
+	private object allChildren;
+
+	public DragRigidbody()
+	{
+		drag = 10f;
+		angularDrag = 5f;
+	}
+
+	public virtual void activeCannonInterface()
+	{
+		isCannonInterface = true;
+		IEnumerator enumerator = ((IEnumerable)allChildren).GetEnumerator();
+		while (enumerator.MoveNext())
+		{
+			GameObject gameObject = (GameObject)enumerator.Current;
+			gameObject.gameObject.SetActive(true);
+		}
+	}
+
+	public virtual void deactiveCannonInterface()
+	{
+		isCannonInterface = false;
+		IEnumerator enumerator = ((IEnumerable)allChildren).GetEnumerator();
+		while (enumerator.MoveNext())
+		{
+			GameObject gameObject = (GameObject)enumerator.Current;
+			gameObject.gameObject.SetActive(false);
+		}
+	}
+
+	public virtual void Start()
+	{
+		allChildren = GameObject.FindGameObjectsWithTag("cannon_interface");
+		scriptCannonScript = (CannonScript)GetComponent("CannonScript");
+		mainBoat = GameObject.FindWithTag("CaptainBoat");
+		scriptGUI = (gUIlast)mainBoat.GetComponent("gUIlast");
+		if (gUIlast.cameraView == "1PV")
+		{
+			timone_tag = "timone_boat";
+			cloche_tag = "boat_cloche";
+		}
+		else
+		{
+			timone_tag = "timone_camera";
+			cloche_tag = "cloche_camera";
+		}
+		cloche = GameObject.FindWithTag(cloche_tag);
+		// Puts the throttle lever at -0.37 on load, inside the "Moderate" band (-0.4 to -0.261)
+		// used while dragging.
+		float num = -0.37f;
+		Vector3 localPosition = cloche.transform.localPosition;
+		float y;
+		localPosition.y = (y = num);
+		Vector3 localPosition3 = (cloche.transform.localPosition = localPosition);
+	}
+
+	/// <summary>
+	/// Only a fresh press starts work; the drag itself is tracked frame by frame in DragObject
+	/// until the button is released.
+	/// </summary>
+	public virtual void Update()
+	{
+		if (!Input.GetMouseButtonDown(0))
+		{
+			return;
+		}
+		// Tags are re-picked on every press because the view button can switch cameras between
+		// presses. Note the test here is "3PV" while Start tests "1PV".
+		if (gUIlast.cameraView == "3PV")
+		{
+			timone_tag = "timone_camera";
+			cloche_tag = "cloche_camera";
+		}
+		else
+		{
+			timone_tag = "timone_boat";
+			cloche_tag = "boat_cloche";
+		}
+		cloche = GameObject.FindWithTag(cloche_tag);
+		Camera camera = FindCamera();
+		RaycastHit raycastHit = default(RaycastHit);
+		if (camera != null)
+		{
+			raycastHit = default(RaycastHit);
+			if (!Physics.Raycast(camera.ScreenPointToRay(Input.mousePosition), out raycastHit, 100f))
+			{
+				return;
+			}
+			// Hits on anything without a rigidbody, or outside the lever, wheel and button tags,
+			// are ignored. The wheel tag passes this filter but sets no flag below.
+			if (!raycastHit.rigidbody || (!(raycastHit.transform.tag == timone_tag) && !(raycastHit.transform.tag == cloche_tag) && !(raycastHit.transform.tag == "button_accelerometer") && !(raycastHit.transform.tag == "button_view") && !(raycastHit.transform.tag == "button_cannon") && !(raycastHit.transform.tag == "cloche_cannon") && !(raycastHit.transform.tag == "button_fire")))
+			{
+				return;
+			}
+			// Clears every flag so that state left by the previous press cannot leak into this
+			// one.
+			clocheDragging = false;
+			buttonAccelerometer = false;
+			buttonView = false;
+			clocheCannonDragging = false;
+			buttonCannon = false;
+			buttonFire = false;
+			if (raycastHit.transform.tag == cloche_tag)
+			{
+				clocheDragging = true;
+			}
+			else if (raycastHit.transform.tag == "button_accelerometer")
+			{
+				buttonAccelerometer = true;
+			}
+			else if (raycastHit.transform.tag == "button_view")
+			{
+				buttonView = true;
+			}
+			else if (raycastHit.transform.tag == "button_cannon")
+			{
+				buttonCannon = true;
+			}
+			else if (raycastHit.transform.tag == "cloche_cannon")
+			{
+				clocheCannonDragging = true;
+				clocheCannon = raycastHit.rigidbody;
+			}
+			else if (raycastHit.transform.tag == "button_fire" && CannonScript.cannonOpened && !CannonScript.cannonClosing)
+			{
+				buttonFire = true;
+			}
+		}
+		// Runs even when no camera is found, passing a distance of zero.
+		StartCoroutine("DragObject", raycastHit.distance);
+	}
+
+	/// <summary>
+	/// Coroutine for one press: pushes the pressed button in, follows the pointer while the button
+	/// is held, and releases the button on mouse-up. distance is the ray length at the first hit,
+	/// so the pointer is projected onto a plane at that depth.
+	/// </summary>
+	public virtual IEnumerator DragObject(float distance)
+	{
+		Camera mainCamera = FindCamera();
+		if (buttonAccelerometer)
+		{
+			pressButton("button_accelerometer");
+		}
+		else if (buttonView)
+		{
+			pressButton("button_view");
+		}
+		else if (buttonCannon)
+		{
+			pressButton("button_cannon");
+		}
+		else if (buttonFire)
+		{
+			pressButton("button_fire");
+		}
+		while (Input.GetMouseButton(0))
+		{
+			Ray ray = mainCamera.ScreenPointToRay(Input.mousePosition);
+			// The lever moves only while the projected point, in camera space, lies strictly
+			// between -0.455 and -0.261. Outside that range the lever keeps its last position.
+			if (clocheDragging && !(mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y >= -0.261f) && !(mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y <= -0.455f))
+			{
+				float num = (mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y);
+				Vector3 localPosition = cloche.transform.localPosition;
+				float y;
+				localPosition.y = (y = num);
+				Vector3 localPosition3 = (cloche.transform.localPosition = localPosition);
+				if (!(mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y >= -0.261f) && !(mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y <= -0.4f))
+				{
+					gUIlast.currentVelocity = "Moderate";
+					// Speed grows as the lever is pushed lower. For example, y = -0.3 gives -20 +
+					// 15 = -5, and y = -0.4 gives 0.
+					gUIlast.currentSpeed = -20 + -mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y * 50;
+				}
+				else if (!(mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y >= -0.435f) && !(mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y <= -0.455f))
+				{
+					gUIlast.currentVelocity = "Back";
+				}
+				else
+				{
+					// The dead band from -0.435 to -0.4 snaps the lever to -0.415 and stops the
+					// boat.
+					float num2 = -0.415f;
+					Vector3 localPosition2 = cloche.transform.localPosition;
+					float x;
+					localPosition2.y = (x = num2);
+					Vector3 localPosition4 = (cloche.transform.localPosition = localPosition2);
+					gUIlast.currentVelocity = "Stop";
+					gUIlast.currentSpeed = 0f;
+				}
+			}
+			// The cannon lever uses y - 0.04 / y, which must lie strictly between -0.007 and
+			// 0.285. If y is zero the division yields infinity and the range test fails, so
+			// nothing moves.
+			if (clocheCannonDragging && !(mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y - 0.04f / mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y >= 0.285f) && !(mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y - 0.04f / mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y <= -0.007f))
+			{
+				float num3 = (mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y - 0.04f / mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y);
+				Vector3 localPosition5 = clocheCannon.transform.localPosition;
+				float z;
+				localPosition5.y = (z = num3);
+				Vector3 localPosition7 = (clocheCannon.transform.localPosition = localPosition5);
+				// Maps lever height to angle: y = -0.007 gives about 82 degrees, and y = 0.285
+				// gives about 0.
+				CannonScript.cannonAngle = 80f - clocheCannon.transform.localPosition.y * 280.7f;
+			}
+			yield return null;
+		}
+		if (buttonAccelerometer)
+		{
+			releaseButton("button_accelerometer");
+		}
+		else if (buttonView)
+		{
+			releaseButton("button_view");
+		}
+		else if (buttonCannon)
+		{
+			releaseButton("button_cannon");
+		}
+		else if (buttonFire)
+		{
+			releaseButton("button_fire");
+		}
+	}
+
+	/// <summary>
+	/// Shows a press by moving every object with this tag 0.01 units: cannon and fire buttons move
+	/// along z, the others down along y. releaseButton reverses the same offset, so presses and
+	/// releases must stay paired.
+	/// </summary>
+	public virtual void pressButton(string button)
+	{
+		object obj = GameObject.FindGameObjectsWithTag(button);
+		IEnumerator enumerator = ((IEnumerable)obj).GetEnumerator();
+		try
+		{
+			while (enumerator.MoveNext())
+			{
+				GameObject gameObject = (GameObject)enumerator.Current;
+				if (button == "button_cannon" || button == "button_fire")
+				{
+					float num = (gameObject.transform.localPosition.z + 0.01f);
+					Vector3 localPosition = gameObject.transform.localPosition;
+					float z;
+					localPosition.z = (z = num);
+					Vector3 localPosition3 = (gameObject.transform.localPosition = localPosition);
+				}
+				else
+				{
+					float num2 = (gameObject.transform.localPosition.y - 0.01f);
+					Vector3 localPosition2 = gameObject.transform.localPosition;
+					float y;
+					localPosition2.y = (y = num2);
+					Vector3 localPosition4 = (gameObject.transform.localPosition = localPosition2);
+				}
+			}
+		}
+		finally
+		{
+			IDisposable disposable;
+			if ((disposable = enumerator as IDisposable) != null)
+			{
+				disposable.Dispose();
+			}
+		}
+		if (button == "button_fire")
+		{
+			// Starts charging from zero; CannonScript reads this hold flag.
+			CannonScript.buttonFireHold = true;
+			CannonScript.buttonFireForce = 0;
+		}
+	}
+
+	/// <summary>
+	/// Moves the button back and then applies its action, so actions fire on release, not on press.
+	/// </summary>
+	public virtual void releaseButton(string button)
+	{
+		cameraButton2 = GameObject.FindWithTag("camera_button2");
+		GameObject gameObject = null;
+		GameObject gameObject2 = null;
+		gameObject = GameObject.Find("button_control_A");
+		gameObject2 = GameObject.Find("button_control_B");
+		GameObject[] gameObject3 = null;
+		gameObject3 = GameObject.FindGameObjectsWithTag(button);
+		IEnumerator enumerator = gameObject3.GetEnumerator();
+		try
+		{
+			while (enumerator.MoveNext())
+			{
+				GameObject gameObject4 = (GameObject)enumerator.Current;
+				if (button == "button_cannon" || button == "button_fire")
+				{
+					float num = (gameObject4.transform.localPosition.z - 0.01f);
+					Vector3 localPosition2 = gameObject4.transform.localPosition;
+					float z;
+					localPosition2.z = (z = num);
+					Vector3 localPosition4 = (gameObject4.transform.localPosition = localPosition2);
+					continue;
+				}
+				float num2 = (gameObject4.transform.localPosition.y + 0.01f);
+				Vector3 localPosition = gameObject4.transform.localPosition;
+				float y;
+				localPosition.y = (y = num2);
+				Vector3 localPosition3 = (gameObject4.transform.localPosition = localPosition);
+			}
+		}
+		finally
+		{
+			IDisposable disposable;
+			if ((disposable = enumerator as IDisposable) != null)
+			{
+				disposable.Dispose();
+			}
+		}
+		if (button == "button_view")
+		{
+			if (gUIlast.cameraView == "3PV")
+			{
+				scriptGUI.set1PView();
+			}
+			else
+			{
+				scriptGUI.set3PView();
+			}
+		}
+		if (button == "button_accelerometer")
+		{
+			if (gUIlast.useAccelerometer)
+			{
+				if (gUIlast.cameraView == "1PV")
+				{
+					// Hides or shows the steering wheel under the current camera's hierarchy. The
+					// paths differ between 1PV and 3PV, and a missing child would throw here.
+					FindCamera().transform.Find("INTERFACE_Baked/timon_centrado/centro TIMONE").renderer.enabled = true;
+					FindCamera().transform.Find("INTERFACE_Baked/timon_centrado/TIMONE").renderer.enabled = true;
+				}
+				else
+				{
+					FindCamera().transform.Find("timon_centrado/centro TIMONE").renderer.enabled = true;
+					FindCamera().transform.Find("timon_centrado/TIMONE").renderer.enabled = true;
+				}
+				gameObject2.renderer.enabled = false;
+				gameObject.renderer.enabled = true;
+				gUIlast.useAccelerometer = false;
+			}
+			else
+			{
+				if (gUIlast.cameraView == "1PV")
+				{
+					FindCamera().transform.Find("INTERFACE_Baked/timon_centrado/centro TIMONE").renderer.enabled = false;
+					FindCamera().transform.Find("INTERFACE_Baked/timon_centrado/TIMONE").renderer.enabled = false;
+				}
+				else
+				{
+					FindCamera().transform.Find("timon_centrado/centro TIMONE").renderer.enabled = false;
+					FindCamera().transform.Find("timon_centrado/TIMONE").renderer.enabled = false;
+				}
+				gameObject2.renderer.enabled = true;
+				gameObject.renderer.enabled = false;
+				gUIlast.useAccelerometer = true;
+			}
+		}
+		if (button == "button_cannon")
+		{
+			// Opening and closing are ignored while either transition is in progress, so repeated
+			// taps cannot start an overlapping animation.
+			if (!CannonScript.cannonOpened && !CannonScript.cannonOpening)
+			{
+				CannonScript.cannonOpening = true;
+				activeCannonInterface();
+			}
+			else if (CannonScript.cannonOpened && !CannonScript.cannonClosing)
+			{
+				CannonScript.cannonClosing = true;
+				if (clocheCannon != null)
+				{
+					// Resets the aim lever to its lowest point (-0.007) so the cannon reopens at
+					// the start angle.
+					float num3 = -0.007f;
+					Vector3 localPosition5 = clocheCannon.transform.localPosition;
+					float y;
+					localPosition5.y = (y = num3);
+					Vector3 localPosition7 = (clocheCannon.transform.localPosition = localPosition5);
+				}
+				deactiveCannonInterface();
+			}
+		}
+		if (button == "button_fire")
+		{
+			CannonScript.buttonFireHold = false;
+		}
+	}
+
+	public virtual Camera FindCamera()
+	{
+		GameObject gameObject = null;
+		// Uses the character camera in 3PV, or before scriptGUI is set in Start, and falls back to
+		// the boat camera if it is not found. Returns null's camera if neither exists.
+		gameObject = ((!(scriptGUI == null) && !(gUIlast.cameraView == "3PV")) ? GameObject.FindWithTag("camera_boat") : GameObject.FindWithTag("timone_camera_character"));
+		if (gameObject == null)
+		{
+			gameObject = GameObject.FindWithTag("camera_boat");
+		}
+		return gameObject.camera;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

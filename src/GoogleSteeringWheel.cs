@@ -1,0 +1,17 @@
+using System;
+using System.Runtime.CompilerServices;
+using Boo.Lang.Runtime;
+using UnityEngine;
+/// <summary>
+/// Has no behaviour beyond the empty Main.
+/// </summary>
+[Serializable]
+public class GoogleSteeringWheel : MonoBehaviour
+{
+	public GoogleSteeringWheel()
+	{
+	}
+	public virtual void Main()
+	{
+	}
+}

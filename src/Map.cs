@@ -1,0 +1,89 @@
+using System;
+using System.Runtime.CompilerServices;
+using Boo.Lang.Runtime;
+using UnityEngine;
+[Serializable]
+public class Map : MonoBehaviour
+{
+	private gUIlast scriptGUIlast;
+	private GameObject captainBoat;
+	private Vector3 heading;
+	private RaycastHit hit;
+	public Texture btnTexture;
+	public Texture btnTextureOff;
+	public Transform Arrow;
+	private int layerMask;
+	private int btnWidth;
+	private int btnOffset;
+	public Map()
+	{
+		// int.MinValue sets only bit 31, so the raycast hits layer 31 alone.
+		this.layerMask = int.MinValue;
+		this.btnWidth = 120;
+		this.btnOffset = 110;
+	}
+	public virtual void Start()
+	{
+		this.captainBoat = GameObject.FindWithTag("CaptainBoat");
+		// Doubles the button size and offset only for screens exactly 2048 px wide; other high
+		// resolutions keep 120/110.
+		if (Screen.width == 2048)
+		{
+			this.btnWidth *= 2;
+			this.btnOffset *= 2;
+		}
+		this.scriptGUIlast = (gUIlast)this.captainBoat.GetComponent("gUIlast");
+	}
+	public virtual void Update()
+	{
+		this.heading = this.transform.position - this.captainBoat.transform.position;
+		// Casts from the boat toward this object and puts the arrow where the ray meets layer 31,
+		// facing back along the boat.
+		if (Physics.Raycast(this.captainBoat.transform.position, this.heading, out this.hit, float.PositiveInfinity, this.layerMask))
+		{
+			this.Arrow.position = this.hit.point;
+			this.Arrow.transform.rotation = Quaternion.LookRotation(-this.captainBoat.transform.forward);
+		}
+	}
+	public virtual void OnGUI()
+	{
+		GUI.backgroundColor = Color.clear;
+		// Shows the map button while the player camera renders and the off button while the map
+		// camera renders; each swaps which camera is enabled.
+		if (this.FindCamera() && this.FindCamera().active && ((Camera)this.FindCamera().camera).enabled)
+		{
+			// The button is anchored 110 px from the bottom-right corner and is 120 px square, so
+			// it overhangs the edge by 10 px.
+			if (GUI.Button(new Rect((float)(Screen.width - this.btnOffset), (float)(Screen.height - this.btnOffset), (float)this.btnWidth, (float)this.btnWidth), this.btnTexture))
+			{
+				((Camera)this.FindCamera().camera).enabled = false;
+				((Camera)this.gameObject.camera).enabled = true;
+			}
+		}
+		else if (((Camera)this.gameObject.camera).enabled && GUI.Button(new Rect((float)(Screen.width - this.btnOffset), (float)(Screen.height - this.btnOffset), (float)this.btnWidth, (float)this.btnWidth), this.btnTextureOff))
+		{
+			((Camera)this.FindCamera().camera).enabled = true;
+			((Camera)this.gameObject.camera).enabled = false;
+		}
+	}
+	public virtual GameObject FindCamera()
+	{
+		GameObject gameObject = null;
+		if (this.scriptGUIlast == null || gUIlast.cameraView == "3PV")
+		{
+			gameObject = GameObject.FindWithTag("timone_camera_character");
+		}
+		else
+		{
+			gameObject = GameObject.FindWithTag("camera_boat");
+		}
+		if (gameObject == null)
+		{
+			gameObject = GameObject.FindWithTag("camera_boat");
+		}
+		return gameObject;
+	}
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,124 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ShowCharacterAvatar : MonoBehaviour
+{
+	/// <summary>
+	/// Static, so only one avatar is shown at a time across all islands.
+	/// </summary>
+	public static GameObject characterAvatar;
+
+	private GameObject captainPato;
+
+	private MainGameLogic scriptMainGameLogic;
+
+	public virtual void Start()
+	{
+		captainPato = GameObject.FindWithTag("Pato");
+		scriptMainGameLogic = (MainGameLogic)GameObject.Find("MainGameScripts").GetComponent("MainGameLogic");
+	}
+
+	public virtual void Update()
+	{
+		// A fire hides whichever avatar is currently shown.
+		if (MainGameLogic.thereIsFire && characterAvatar != null)
+		{
+			characterAvatar.SetActive(false);
+		}
+	}
+
+	public virtual GameObject getChildrenPato(string tag)
+	{
+		Component[] transforms = captainPato.transform.GetComponentsInChildren(typeof(Transform));
+		Component[] array = transforms;
+		for (int i = 0; i < array.Length; i++)
+		{
+			if (array[i].tag == tag)
+			{
+				GameObject result = array[i].gameObject;
+				return result;
+			}
+		}
+		return null;
+	}
+
+	public virtual void setCharacterAvatar(GameObject character)
+	{
+		// The island is chosen by the exact name of the trigger's parent; any other name keeps the
+		// previous avatar, which may still be null.
+		string text = transform.parent.gameObject.name;
+		if (text == "VOLCANO 1")
+		{
+			characterAvatar = MainGameLogic.characterAvatarVolcano1;
+		}
+		else if (text == "SKULL")
+		{
+			characterAvatar = MainGameLogic.characterAvatarSkull;
+		}
+		else if (text == "OCTOPUS")
+		{
+			characterAvatar = MainGameLogic.characterAvatarOctopus;
+		}
+		else if (text == "ICELAND")
+		{
+			characterAvatar = MainGameLogic.characterAvatarIceland;
+		}
+		characterAvatar.SetActive(true);
+		// The avatar prefab must have children named disk and Cylinder.
+		Transform disk = characterAvatar.transform.Find("disk");
+		characterAvatar.transform.Find("Cylinder").renderer.enabled = true;
+		string text2 = character.name;
+		// Only BEAR, BUNNY and LION change the disk material; other names keep the existing one.
+		if (text2 == "BEAR")
+		{
+			disk.renderer.material = MainGameLogic.materialBearStatic;
+		}
+		else if (text2 == "BUNNY")
+		{
+			disk.renderer.material = MainGameLogic.materialBunnyStatic;
+		}
+		else if (text2 == "LION")
+		{
+			disk.renderer.material = MainGameLogic.materialLionStatic;
+		}
+	}
+
+	public virtual GameObject getChildren(string tag)
+	{
+		Component[] transforms = transform.parent.GetComponentsInChildren(typeof(Transform));
+		Component[] array = transforms;
+		for (int i = 0; i < array.Length; i++)
+		{
+			if (array[i].tag == tag)
+			{
+				GameObject result = array[i].gameObject;
+				return result;
+			}
+		}
+		return null;
+	}
+
+	public virtual void OnTriggerEnter(Collider collider)
+	{
+		// Shown only when the boat enters empty, with no fire, and this island still has a
+		// character.
+		if (collider.transform.parent != null && collider.transform.parent.gameObject.tag == "CaptainBoat" && !MainGameLogic.thereIsFire && getChildren("character") != null && getChildrenPato("character") == null)
+		{
+			setCharacterAvatar(getChildren("character"));
+		}
+	}
+
+	public virtual void OnTriggerExit(Collider collider)
+	{
+		// This can run while characterAvatar is still null, for example when it was never set.
+		if (collider.transform.parent != null && collider.transform.parent.gameObject.tag == "CaptainBoat" && !MainGameLogic.thereIsFire && getChildren("character") != null)
+		{
+			characterAvatar.SetActive(false);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
