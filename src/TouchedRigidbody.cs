@@ -3,6 +3,8 @@ using System.Collections;
 
 [System.Serializable]
 public class TouchedRigidbody : MonoBehaviour {
+
+	public static bool scriptEnabled = true;
 	
 	private bool timoneDragging;
 	private bool clocheDragging;
@@ -15,6 +17,8 @@ public class TouchedRigidbody : MonoBehaviour {
 	}
 	
 	void Update (){
+		if (!scriptEnabled)
+			return;
 		
 		// A drag starts only on the frame the button goes down, not while it is held.
 		if (Input.GetMouseButtonDown(0) == false ) return;

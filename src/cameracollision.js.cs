@@ -25,6 +25,9 @@ public class cameraCollision : MonoBehaviour
 	[NonSerialized]
 	public static bool aw;
 
+	[NonSerialized]
+	public static bool move;
+
 	private float cameraZoom;
 
 	/// <summary>

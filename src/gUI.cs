@@ -34,8 +34,8 @@ public class gUI : MonoBehaviour {
 	private GameObject boatTimone;
 	private GameObject boatCaptain;
 
-	private OrbitCameraMobile scriptOrbitCameraMobile;
-	private DragRigidbodyTouch scriptDragRigidbodyTouch;
+	private OrbitCameraMouse scriptOrbitCameraMobile;
+	private TouchedRigidbody scriptDragRigidbodyTouch;
 
 	private GameObject cloche_3pv;
 	private GameObject cloche_1pv;
@@ -58,7 +58,7 @@ public class gUI : MonoBehaviour {
 		cameraBoat		=	GameObject.FindWithTag("camera_boat");
 		cameraCharacter	=	GameObject.FindWithTag("timone_camera_character");
 		
-		scriptDragRigidbodyTouch	=	GetComponent("DragRigidbodyTouch") as DragRigidbodyTouch;
+		scriptDragRigidbodyTouch	=	GetComponent("TouchedRigidbody") as TouchedRigidbody;
 		
 		oldTimoneRotation			= 0;
 		cameraBoat.active			= false;												//Desactivo la camara del barco
@@ -84,9 +84,9 @@ public class gUI : MonoBehaviour {
 					// In accelerometer mode, device tilt x times 10 becomes the wheel's yaw rate,
 					// and touch dragging is switched off.
 					if (timoneCameraCharacter)	timoneCamera.rigidbody.angularVelocity	=	timoneCamera.transform.TransformDirection(new Vector3(0,Input.acceleration.x*10,0));
-					DragRigidbodyTouch.scriptEnabled 	= false;
+					TouchedRigidbody.scriptEnabled 	= false;
 				}else{
-					DragRigidbodyTouch.scriptEnabled 	= true;
+					TouchedRigidbody.scriptEnabled 	= true;
 				}				
 
 				if (boatMotionToTimone == true && cameraView == "1PV"){

@@ -55,7 +55,7 @@ public class gUIlast : MonoBehaviour
 
 	private GameObject boatCaptain;
 
-	private OrbitCameraMobile scriptOrbitCameraMobile;
+	private OrbitCameraMouse scriptOrbitCameraMobile;
 
 	private steeringWheelMouse scriptsteeringWheel;
 
@@ -129,7 +129,7 @@ public class gUIlast : MonoBehaviour
 		captainPato = GameObject.FindWithTag("Pato");
 		scriptsteeringWheel2 = (steeringWheel2)GetComponent("steeringWheel2");
 		scriptCameraCollision = (cameraCollision)GetComponent("cameraCollision");
-		scriptOrbitCameraMobile = (OrbitCameraMobile)GetComponent("OrbitCameraMobile");
+		scriptOrbitCameraMobile = (OrbitCameraMouse)GetComponent("OrbitCameraMouse");
 		scriptCannonScript = (CannonScript)GetComponent("CannonScript");
 		oldTimoneRotation = 0f;
 		// Leaves the scene in the same state as backTo3PV: boat camera off, character camera,

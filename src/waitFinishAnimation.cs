@@ -16,7 +16,7 @@ public class waitFinishAnimation : MonoBehaviour
     public bool playPressed;
 
     private DragRigidbody scriptDragRigidbody;
-    private PinchCameraMobile scriptPinchCameraMobile;
+    private PinchCameraMobile2 scriptPinchCameraMobile;
     private steeringWheelMouse scriptSteeringWheelMouse;
     private OrbitCameraMouse scriptOrbitCameraMouse;
     private WebViewBraneNia scriptWebViewBraneNia;

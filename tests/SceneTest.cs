@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from an empty scene, with the engine and the scripts' statics reset.</summary>
+public abstract class SceneTest
+{
+	static readonly List<(FieldInfo field, object value)> statics = typeof(LoadGame).Assembly.GetTypes()
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where(f => !f.IsLiteral && !f.IsInitOnly && !f.DeclaringType.IsGenericTypeDefinition)
+		.Select(f => (f, f.GetValue(null))).ToList();
+
+	protected SceneTest()
+	{
+		Engine.Reset();
+		foreach (var (field, value) in statics) field.SetValue(null, value);
+	}
+
+	protected static void Press(float x, float y)
+	{
+		Input.mousePosition = new Vector3(x, y, 0);
+		Input.SetMouseButton(0, true);
+	}
+}
