@@ -42,6 +42,33 @@ public class waitFinishAnimation : MonoBehaviour
 
     private float playY;
 
+    virtual public void Start()
+    {
+        scriptGUIlast = (gUIlast)GameObject.FindWithTag("CaptainBoat").GetComponent("gUIlast");
+        scriptMainGameLogic = (MainGameLogic)GameObject.Find("MainGameScripts").GetComponent("MainGameLogic");
+        scriptWebViewBraneNia = (WebViewBraneNia)GetComponent("WebViewBraneNia");
+        scriptWebViewBraneNiaParents = (WebViewBraneNiaParents)GetComponent("WebViewBraneNiaParents");
+        scriptWebViewBraneNiaFullPage = (WebViewBraneNiaFullPage)GetComponent("WebViewBraneNiaFullPage");
+
+        // The play button starts below the screen and slides in once the intro has played.
+        playY = Screen.height + btnOffset;
+    }
+
+    virtual public void Update()
+    {
+        if (!playedOnce && !animation.isPlaying)
+            playedOnce = true;
+
+        // The first frame after the play button is pressed starts the game, once.
+        if (playPressed && !end)
+        {
+            end = true;
+            cameraInicial.camera.enabled = false;
+            camera3PV.camera.enabled = true;
+            scriptMainGameLogic.initFire();
+        }
+    }
+
     virtual public GameObject FindCamera()
     {
         GameObject camera = null;

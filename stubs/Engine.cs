@@ -49,7 +49,7 @@ namespace UnityEngine
 			Time.time += deltaTime;
 			frame++;
 			foreach (MonoBehaviour b in Running())
-				if (!b.started && Running().Contains(b)) { b.started = true; Send(b, "Start"); }
+				if (!b.started && b.enabled && b.gameObject.active) { b.started = true; Send(b, "Start"); }
 			Broadcast("FixedUpdate");
 			Physics.Step(deltaTime);
 			Broadcast("Update");

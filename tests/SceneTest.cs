@@ -25,4 +25,20 @@ public abstract class SceneTest
 		Input.mousePosition = new Vector3(x, y, 0);
 		Input.SetMouseButton(0, true);
 	}
+
+	/// <summary>A press and a release at the screen point, a frame each.</summary>
+	protected static void Click(float x, float y)
+	{
+		Press(x, y);
+		Engine.Frame();
+		Input.SetMouseButton(0, false);
+		Engine.Frame();
+	}
+
+	/// <summary>Level 1 built and its first frame run (every Start called).</summary>
+	protected static void Level1()
+	{
+		Scene.Level1();
+		Engine.Frame();
+	}
 }
