@@ -45,13 +45,13 @@ public class MainGameLogic : MonoBehaviour {
 	
 	/// <summary>
 	/// Shuffles in place and returns the same array. Int Random.Range excludes its upper bound, so
-	/// r is in 0..i-1.
+	/// i + 1 gives r in 0..i.
 	/// </summary>
 	public static UnityScript.Lang.Array RandomizeArray(UnityScript.Lang.Array arr) 
 	{
 		for (int i = arr.length-1;i>0;i--)
 		{
-			int r = UnityEngine.Random.Range(0,i);
+			int r = UnityEngine.Random.Range(0,i + 1);
 			object tmp = arr[i];
 			arr[i] = arr[r];
 			arr[r] = tmp;
@@ -230,7 +230,7 @@ public class MainGameLogic : MonoBehaviour {
 		Transform big_fire = null;
 		
 		// Picks the index of the fire to light, matched by counting through allFireObjects.
-		int ff = UnityEngine.Random.Range(0, allFireObjects.Length - 1);
+		int ff = UnityEngine.Random.Range(0, allFireObjects.Length);
 		int ii = 0;
 		
 		// A fire starts only when fires are allowed, none is burning, and nothing is on board.

@@ -284,6 +284,7 @@ public class muelleColliderTrigger : MonoBehaviour
 		
 		character.transform.parent = transform;	
 		characterBag.transform.parent = transform;
+		MainGameLogic.onBoardCharacter = null;
 		captainBoat.rigidbody.isKinematic = false;
 		captainBoat.rigidbody.WakeUp ();
         captainPato.rigidbody.constraints = RigidbodyConstraints.FreezePositionY;
