@@ -61,6 +61,8 @@ public class TouchedRigidbody : MonoBehaviour {
 	}
 	
 	Camera FindCamera () {
-		return GameObject.FindWithTag("timone_camera_character").camera;
+		GameObject gCamera = GameObject.FindWithTag("timone_camera_character");
+		if (gCamera == null) gCamera = GameObject.FindWithTag("camera_boat");
+		return gCamera.camera;
 	}
 }
