@@ -53,6 +53,16 @@ public static class Scene
 		character.AddComponent<steeringWheelMouse>();
 		PlayerCamera("CameraBoat-last", "camera_boat", "INTERFACE_Baked/", "boat_cloche", "timone_camera2");
 
+		// The fires start before the boat's scripts hide the boat camera and the cannon interface,
+		// whose fire buttons their triggers look up.
+		for (int i = 1; i <= 2; i++)
+		{
+			GameObject fire = Make("Fire" + i, null, "Fire", new Vector3(60 * i, 0, 0));
+			foreach (string part in new[] { "OuterCore", "InnerCore", "smoke" }) Make(part, fire).AddComponent<ParticleEmitter>();
+			Shown("Big_Fire", fire).AddComponent<ParticleSystem>();
+			fire.AddComponent<FireColliderTrigger>();
+		}
+
 		GameObject boat = Make("CaptainBoat", null, "CaptainBoat");
 		boat.AddComponent<Rigidbody>();
 		boat.AddComponent<gUIlast>();
@@ -73,9 +83,9 @@ public static class Scene
 		GameObject cabin = Make("CABIN OPEN_CLOSE", body);
 		GameObject port1 = Make("PORT 1", cabin), port2 = Make("PORT 2", cabin);
 		Shown("PORT", port1, "Untagged", new Vector3(-1, 0, 0));
-		Make("tornillo", port1, "Untagged", new Vector3(-1.5f, 0, 0));
+		Make("tornillo", port1, "Untagged", new Vector3(-1.5f, 0, 0)).transform.localEulerAngles = new Vector3(270, 0, 0);
 		Shown("PORT.2", port2, "Untagged", new Vector3(1, 0, 0));
-		Make("tornillo.2", port2, "Untagged", new Vector3(1.5f, 0, 0));
+		Make("tornillo.2", port2, "Untagged", new Vector3(1.5f, 0, 0)).transform.localEulerAngles = new Vector3(270, 0, 0);
 		GameObject cannon = Make("cannon", Make("BOAT_MAIN_TOP_RED", body), "Untagged", new Vector3(0, -0.5f, 0));
 		GameObject gun = Make("CANNON OBJECTOS", cannon);
 		gun.transform.localEulerAngles = new Vector3(0, 0, 80);
@@ -87,12 +97,6 @@ public static class Scene
 
 		string[] avatars = { "Volcano1", "Skull", "Octopus", "Iceland", "Caribe" };
 		foreach (string avatar in avatars) Shown("avatar " + avatar, null, "characterAvatar" + avatar);
-		for (int i = 1; i <= 2; i++)
-		{
-			GameObject fire = Make("Fire" + i, null, "Fire", new Vector3(60 * i, 0, 0));
-			foreach (string part in new[] { "OuterCore", "InnerCore", "smoke" }) Make(part, fire).AddComponent<ParticleEmitter>();
-			Shown("Big_Fire", fire);
-		}
 		for (int i = 1; i <= 15; i++) Shown("object count " + i, boat);
 	}
 
@@ -102,7 +106,7 @@ public static class Scene
 		GameObject camera = Make(name, null, tag, new Vector3(0, 5, -20));
 		camera.AddComponent<Camera>();
 		GameObject hud = Make("INTERFACE_Baked", camera);
-		foreach (string part in new[] { "navigation_top", "navigation_bottom", "navigation_arrow" }) Shown(part, hud);
+		foreach (string part in new[] { "navigation_top", "navigation_bottom", "navigation_arrow" }) Shown(part, hud, "navigation_info");
 		Shown("ARROW_FOLLOW_DIRECTION", hud).AddComponent<ArrowFollowDirection>();
 		GameObject wheel = Make("timon_centrado", wheelPath == "" ? camera : hud);
 		Shown("centro TIMONE", wheel);

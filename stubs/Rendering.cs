@@ -34,6 +34,7 @@ namespace UnityEngine
 		public float fieldOfView = 60;
 		public bool isOrthoGraphic;
 		public float orthographicSize = 5;
+		const float nearClipPlane = 0.3f;
 		public float aspect => Screen.width / (float)Screen.height;
 
 		/// <summary>The first enabled camera tagged MainCamera.</summary>
@@ -47,12 +48,13 @@ namespace UnityEngine
 			return new Vector3(x * h * aspect * depth, y * h * depth, depth);
 		}
 
+		/// <summary>The ray from the near plane through the screen point.</summary>
 		public Ray ScreenPointToRay(Vector3 position)
 		{
 			Vector3 p = Local(position, 1);
 			return isOrthoGraphic
 				? new Ray(transform.position + transform.rotation * new Vector3(p.x, p.y, 0), transform.forward)
-				: new Ray(transform.position, transform.rotation * p);
+				: new Ray(transform.position + transform.rotation * (p * nearClipPlane), transform.rotation * p);
 		}
 
 		/// <summary>The world point at the screen position, position.z in front of the camera.</summary>

@@ -174,9 +174,9 @@ public class BoatControlTests : SceneTest
 		Down(0.5f, -0.415f);
 		Mouse(0.5f, -0.3f);
 		Engine.Frame();
-		Assert.Equal(-0.3013f, lever.localPosition.y, 3);
+		Assert.Equal(-0.2986f, lever.localPosition.y, 3);
 		Assert.Equal("Moderate", gUIlast.currentVelocity);
-		Assert.Equal(-4.93f, gUIlast.currentSpeed, 2);
+		Assert.Equal(-5.07f, gUIlast.currentSpeed, 2);
 		Mouse(0.5f, -0.42f);
 		Engine.Frame();
 		Assert.Equal(-0.415f, lever.localPosition.y, 3);
@@ -190,14 +190,13 @@ public class BoatControlTests : SceneTest
 		Up();
 		Assert.True(cannonInterface.active);
 		Assert.True(CannonScript.cannonOpening);
-		// CannonScript's door animation (job C1) ends with the cannon opened.
-		CannonScript.cannonOpening = false;
-		CannonScript.cannonOpened = true;
+		Engine.Frames(170);
+		Assert.True(CannonScript.cannonOpened);
 		Down(0.6f, 0.2f);
 		Mouse(0.6f, 0.25f);
 		Engine.Frame();
 		Up();
-		Assert.Equal(58.56f, CannonScript.cannonAngle, 2);
+		Assert.Equal(58.27f, CannonScript.cannonAngle, 2);
 		Down(0.6f, -0.1f);
 		Assert.True(CannonScript.buttonFireHold);
 		Assert.Equal(1.01f, fire.transform.localPosition.z, 3);
@@ -240,7 +239,7 @@ public class BoatControlTests : SceneTest
 		Engine.Frame();
 		Vector3 local = GameObject.Find("CameraCharacter").transform.InverseTransformPoint(spring.transform.position);
 		Assert.Equal(0, Gap(new Vector3(0.01f, -0.34f, 1), local / local.z), 4);
-		Assert.Equal(1.033f, local.magnitude, 3);
+		Assert.Equal(1.032f, local.magnitude, 3);
 		Up();
 		Assert.Null(spring.connectedBody);
 		Assert.Equal(0, wheel.drag);

@@ -13,13 +13,11 @@ public class CannonTests : SceneTest
 		b.transform.position = camera.camera.ScreenPointToRay(new Vector3(x, y)).GetPoint(1);
 	}
 
-	/// <summary>Level 1 with the door hinges turned to swing the doors about z, a cannon button on the
+	/// <summary>Level 1 with a cannon button on the
 	/// character camera's HUD (at 100, 100) and a fire button in its cannon interface (at 100, 300).</summary>
 	static void Level()
 	{
 		Level1();
-		foreach (string hinge in new[] { "PORT 1/tornillo", "PORT 2/tornillo.2" })
-			GameObject.Find(hinge).transform.localEulerAngles = new Vector3(270, 0, 0);
 		Button("button_cannon", "INTERFACE_Baked", 100, 100);
 		Button("button_fire", "interface_cannon/button cannon fire group", 100, 300);
 		cannon = GameObject.FindWithTag("CaptainBoat").GetComponent<CannonScript>();

@@ -130,8 +130,6 @@ public class DockTests : SceneTest
 	{
 		Level1();
 		GameObject faro = GameObject.Find("isla_faro_v6"), crane = Scene.Make("GameObjectGrua", faro);
-		foreach (string hinge in new[] { "PORT 1/tornillo", "PORT 2/tornillo.2" })
-			faro.transform.Find("BOAT MAIN/BOAT MAIN BODY/CABIN OPEN_CLOSE/" + hinge).localEulerAngles = new Vector3(270, 0, 0);
 		Scene.Make("grua_solo_v3", crane).AddComponent<Animation>().AddClip("Leave Box", 10);
 		Scene.Make("grua_solo_v3bis", faro);
 		GameObject bag = Scene.Shown("Bag"), dock = Dock(crane);

@@ -13,19 +13,12 @@ public class WorldTests : SceneTest
 	[Fact]
 	public void WaterPutsOutTheFire()
 	{
-		// The fire triggers start with the cannon interface open: GameObject.Find in their Start sees
-		// only active fire buttons, and CannonScript.Start hides the interface in the first frame.
-		Level1();
-		((DragRigidbody)Find("MainGameScripts").GetComponent("DragRigidbody")).activeCannonInterface();
+		Scene.Level1();
 		foreach (GameObject fire in GameObject.FindGameObjectsWithTag("Fire"))
-		{
-			fire.AddComponent<FireColliderTrigger>();
-			fire.transform.Find("Big_Fire").gameObject.AddComponent<ParticleSystem>();
 			fire.transform.Find("smoke").particleEmitter.minEmission = 0.25f;
-		}
-		foreach (string part in new[] { "navigation_top", "navigation_bottom", "navigation_arrow" }) Find(part).tag = "navigation_info";
 		Find("CameraCharacter/interface_cannon/button cannon fire group").AddComponent<HideCannonFireButton>();
 		Engine.Frame();
+		((DragRigidbody)Find("MainGameScripts").GetComponent("DragRigidbody")).activeCannonInterface();
 		((MainGameLogic)Find("MainGameScripts").GetComponent("MainGameLogic")).createFire();
 		Engine.Frame();
 		GameObject burning = GameObject.FindGameObjectsWithTag("Fire").Single(f => f.transform.Find("OuterCore").particleEmitter.emit);
