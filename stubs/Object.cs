@@ -57,7 +57,6 @@ namespace UnityEngine
 			Attach(transform);
 			Engine.objects.Add(this);
 		}
-		public GameObject() : this("New Game Object") { }
 
 		/// <summary>Active in the hierarchy: itself and all its parents active.</summary>
 		public bool active

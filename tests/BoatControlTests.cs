@@ -62,7 +62,7 @@ public class BoatControlTests : SceneTest
 		Engine.Frames(50);
 		Assert.Equal(0.5f, body.angularVelocity.y, 3);
 		Assert.False(steeringWheelMouse.scriptEnabled);
-		Assert.Equal(0, Gap(body.velocity.normalized, -boat.transform.forward), 3);
+		Assert.Equal(0, Gap(body.velocity / body.velocity.magnitude, -boat.transform.forward), 3);
 		gUIlast.currentVelocity = "Stop";
 		float speed = body.velocity.magnitude;
 		Engine.Frames(10);

@@ -10,7 +10,7 @@ public class CannonTests : SceneTest
 	{
 		GameObject camera = GameObject.Find("CameraCharacter");
 		GameObject b = Scene.Solid(tag, camera.transform.Find(parent).gameObject, tag, Vector3.zero);
-		b.transform.position = camera.camera.ScreenPointToRay(new Vector3(x, y)).GetPoint(1);
+		b.transform.position = camera.camera.ScreenPointToRay(new Vector3(x, y, 0)).GetPoint(1);
 	}
 
 	/// <summary>Level 1 with a cannon button on the

@@ -82,7 +82,7 @@ public class DockTests : SceneTest
 		Engine.Send(trigger, "OnTriggerEnter", Hull(dock, -11));
 		Assert.True(dock.transform.Find("CameraPuerto").camera.enabled);
 		Engine.Frames(50, 0.1f);
-		Assert.Equal(dock.transform.TransformPoint(new Vector3(3.5f, 0, -8)), Boat.transform.position);
+		Near(dock.transform.TransformPoint(new Vector3(3.5f, 0, -8)), Boat.transform.position);
 		Assert.True(lion.animation.isPlaying);
 		Engine.Frames(12, 0.1f);
 		Assert.Equal(GameObject.FindWithTag("Pato").transform, lion.transform.parent);
@@ -140,7 +140,7 @@ public class DockTests : SceneTest
 		GameObject.Find("object count 3").renderer.enabled = false;
 		Engine.SendMessage(dock, "OnTriggerEnter", Hull(dock, -11));
 		Engine.Frames(50, 0.1f);
-		Assert.Equal(dock.transform.TransformPoint(new Vector3(3.5f, 0, -8)), Boat.transform.position);
+		Near(dock.transform.TransformPoint(new Vector3(3.5f, 0, -8)), Boat.transform.position);
 		Engine.Frames(20, 0.1f);
 		Assert.True(MuelleColliderGrua.cannonOpened);
 		Assert.True(GameObject.Find("grua_solo_v3").animation.isPlaying);
@@ -190,7 +190,7 @@ public class DockTests : SceneTest
 		GameObject lion = Character(island, "bag_plant_4_1");
 		lion.transform.localPosition = new Vector3(5, 0, 5);
 		Engine.SendMessage(island, "OnTriggerExit", Hull(island, 0));
-		Assert.Equal(new Vector3(-9.298313f, -1.227106f, 56.00488f), lion.transform.localPosition);
+		Near(new Vector3(-9.298313f, -1.227106f, 56.00488f), lion.transform.localPosition);
 		Assert.True(lion.animation.isPlaying);
 		Assert.True(island.transform.Find("characterBag").animation.isPlaying);
 		Assert.Matches("^bag_plant_[1-4]_[1-4]$", island.transform.Find("characterBag/Bag null.1/Bag_strawberry").renderer.material.mainTexture.name);
@@ -238,8 +238,8 @@ public class DockTests : SceneTest
 			Transform camera = GameObject.Find(name + "/CameraPlants").transform, island = camera.parent;
 			Assert.True(camera.camera.enabled);
 			Vector3 offset = camera.position - island.position;
-			Assert.True((new Vector3(29.544f, 10, -5.209f) - offset).magnitude < 0.01f);
-			Assert.Equal(-offset / offset.magnitude, camera.forward);
+			Near(new Vector3(29.544f, 10, -5.209f), offset);
+			Near(-offset / offset.magnitude, camera.forward);
 		}
 		Assert.False(Camera3PV.enabled);
 		Engine.Frames(6, 0.2f);
@@ -268,7 +268,7 @@ public class DockTests : SceneTest
 			Transform camera = sequence.transform;
 			Assert.True(camera.camera.enabled);
 			Assert.Equal(21.6f, camera.localPosition.z, 3);
-			Assert.Equal(-camera.position / camera.position.magnitude, camera.forward);
+			Near(-camera.position / camera.position.magnitude, camera.forward);
 		}
 		Engine.Frames(2, 0.2f);
 		Assert.All(sequences, sequence => Assert.False(((Component)sequence).camera.enabled));

@@ -217,9 +217,9 @@ public class GameRulesTests : SceneTest
 		resize.gameObject.AddComponent<GUITexture>();
 		resize.Texture16_10 = new Texture();
 		Engine.Frame();
-		Assert.Equal(new Vector3(0, 49.5f, 0), mapScript.Arrow.position);
+		Near(new Vector3(0, 49.5f, 0), mapScript.Arrow.position);
 		Assert.Equal(180, mapScript.Arrow.eulerAngles.y, 2);
-		Assert.Equal(new Vector3(0, 0, 25), pointer.arrow.position);
+		Near(new Vector3(0, 0, 25), pointer.arrow.position);
 		Assert.Same(resize.Texture16_10, resize.guiTexture.texture);
 		Click(1220, 40);
 		Assert.True(map.enabled && !player.enabled);

@@ -20,6 +20,9 @@ public abstract class SceneTest
 		foreach (var (field, value) in statics) field.SetValue(null, value);
 	}
 
+	protected static void Near(Vector3 expected, Vector3 actual, float within = 0.01f) =>
+		Assert.True((expected - actual).magnitude < within, $"{expected} != {actual}");
+
 	protected static void Press(float x, float y)
 	{
 		Input.mousePosition = new Vector3(x, y, 0);

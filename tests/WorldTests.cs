@@ -8,7 +8,6 @@ public class WorldTests : SceneTest
 {
 	static GameObject Find(string name) => GameObject.Find(name);
 	static GameObject Boat => GameObject.FindWithTag("CaptainBoat");
-	static void Near(Vector3 expected, Vector3 actual, float within = 0.01f) => Assert.True((expected - actual).magnitude < within, $"{expected} != {actual}: {(expected - actual).magnitude}");
 
 	[Fact]
 	public void WaterPutsOutTheFire()
@@ -50,9 +49,9 @@ public class WorldTests : SceneTest
 		GameObject spot = Scene.Make("Spotlight-Pato"), sun = Scene.Make("Directional light-Pato");
 		Engine.Frame();
 		Assert.False(spot.active || sun.active);
-		Assert.Equal(new Vector3(0, 34, 0), rotating.transform.localEulerAngles);
+		Near(new Vector3(0, 34, 0), rotating.transform.localEulerAngles);
 		Engine.Frames(9);
-		Assert.Equal(new Vector3(0, 70, 0), light.transform.localEulerAngles);
+		Near(new Vector3(0, 70, 0), light.transform.localEulerAngles);
 		Assert.Equal(70, rotating.transform.localEulerAngles.y, 3);
 		((MainGameLogic)Find("MainGameScripts").GetComponent("MainGameLogic")).createFire();
 		Engine.Frames(50);
@@ -128,12 +127,12 @@ public class WorldTests : SceneTest
 	public void DragOrbitsTheCameraThenItGlides()
 	{
 		GameObject camera = ChaseCamera();
-		Assert.Equal(new Vector3(0, 320, 0), camera.transform.eulerAngles);
+		Near(new Vector3(0, 320, 0), camera.transform.eulerAngles);
 		Press(512, 400);
 		Engine.Frame();
 		Input.mousePosition = new Vector3(612, 350, 0);
 		Engine.Frame();
-		Assert.Equal(new Vector3(1, 322, 0), camera.transform.eulerAngles);
+		Near(new Vector3(1, 322, 0), camera.transform.eulerAngles);
 		Assert.Equal(20, (camera.transform.position - Boat.transform.position).magnitude, 3);
 		Input.SetMouseButton(0, false);
 		Engine.Frames(40);
@@ -206,16 +205,17 @@ public class WorldTests : SceneTest
 		boat.transform.position = new Vector3(3, 0.5f, 4);
 		boat.transform.localEulerAngles = new Vector3(10, 30, 5);
 		Engine.Frame();
-		Assert.Equal(new Vector3(3, 7.01f, 4), follower.transform.position);
+		Near(new Vector3(3, 7.01f, 4), follower.transform.position);
 		Assert.Equal(boat.transform.rotation.eulerAngles, follower.transform.eulerAngles);
 		Near(Vector3.up, mark.transform.up);
 		Assert.Equal(30, mark.transform.eulerAngles.y, 3);
-		Near((Find("CameraCharacter").transform.position - sign.transform.position).normalized, sign.transform.forward);
+		Vector3 toCamera = Find("CameraCharacter").transform.position - sign.transform.position;
+		Near(toCamera / toCamera.magnitude, sign.transform.forward);
 		Assert.Equal(0, sign.renderer.material.color.a);
-		Assert.Equal(new Vector3(3, 0, 4), walker.transform.parent.position);
+		Near(new Vector3(3, 0, 4), walker.transform.parent.position);
 		walker.animation.Play("walk");
 		Engine.Frame();
-		Assert.Equal(Vector3.zero, walker.transform.parent.position);
+		Near(Vector3.zero, walker.transform.parent.position);
 	}
 
 	[Fact]
@@ -307,13 +307,13 @@ public class WorldTests : SceneTest
 		character.animation.Play("C4D Animation Take");
 		body.velocity = Vector3.right;
 		Engine.Frames(46, 1 / 60f);
-		Assert.Equal(Vector3.right, body.velocity);
+		Near(Vector3.right, body.velocity);
 		Engine.Frame(1 / 60f);
-		Assert.Equal(Vector3.zero, body.velocity);
+		Near(Vector3.zero, body.velocity);
 		Engine.Frames(673, 1 / 60f);
-		Assert.Equal(Vector3.zero, body.velocity);
+		Near(Vector3.zero, body.velocity);
 		Engine.Frame(1 / 60f);
-		Assert.Equal(new Vector3(0, 0, 0.78293335f), body.velocity);
+		Near(new Vector3(0, 0, 0.78293335f), body.velocity);
 	}
 
 	[Fact]
