@@ -226,7 +226,6 @@ namespace UnityEngine
 		public Vector3 point;
 		public float distance;
 		public Transform transform;
-		public Collider collider;
 		public Rigidbody rigidbody => transform == null ? null : transform.FindRigidbody();
 	}
 }

@@ -96,7 +96,7 @@ namespace UnityEngine
 				.OrderBy(h => h.distance.Value).ToList();
 			if (hits.Count == 0) return false;
 			var (box, distance) = hits[0];
-			hitInfo = new RaycastHit { point = ray.GetPoint(distance.Value), distance = distance.Value, transform = box.transform, collider = box };
+			hitInfo = new RaycastHit { point = ray.GetPoint(distance.Value), distance = distance.Value, transform = box.transform };
 			return true;
 		}
 	}
