@@ -35,7 +35,7 @@ namespace UnityEngine
 
 		internal static void Clear()
 		{
-			foreach (GameObject g in objects) { g.destroyed = true; g.components.ForEach(c => c.destroyed = true); }
+			objects.ForEach(MarkDestroyed);
 			objects.Clear();
 			toDestroy.Clear();
 			invokes.Clear();
@@ -139,9 +139,14 @@ namespace UnityEngine
 		{
 			foreach (Transform child in g.transform.children.ToList()) Destroy(child.gameObject);
 			g.transform.parent?.children.Remove(g.transform);
+			MarkDestroyed(g);
+			objects.Remove(g);
+		}
+
+		static void MarkDestroyed(GameObject g)
+		{
 			g.destroyed = true;
 			g.components.ForEach(c => c.destroyed = true);
-			objects.Remove(g);
 		}
 
 		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)

@@ -30,11 +30,11 @@ namespace UnityEngine
 		/// <summary>The active objects of the type, in an array of that runtime type.</summary>
 		public static Object[] FindObjectsOfType(Type type)
 		{
-			var found = type == typeof(GameObject)
-				? Engine.objects.Where(g => g.active).Cast<Object>().ToList()
-				: Engine.objects.Where(g => g.active).SelectMany(g => g.components).Where(type.IsInstanceOfType).Cast<Object>().ToList();
+			List<Object> found = type == typeof(GameObject)
+				? Engine.objects.Where(g => g.active).ToList<Object>()
+				: Engine.Components<Component>().Where(type.IsInstanceOfType).ToList<Object>();
 			var array = (Object[])Array.CreateInstance(type, found.Count);
-			for (int i = 0; i < found.Count; i++) array[i] = found[i];
+			found.CopyTo(array);
 			return array;
 		}
 

@@ -7,7 +7,6 @@ public class DockTests : SceneTest
 	static readonly string[] islands = { "Volcano", "Octopus", "Iceland", "Skull", "Caribe" };
 	static readonly string[] names = { "VOLCANO 1", "OCTOPUS", "ICELAND", "SKULL", "ISLA CARRIBE group" };
 
-	static GameObject Boat => GameObject.FindWithTag("CaptainBoat");
 	static Camera Camera3PV => GameObject.Find("CameraCharacter").camera;
 
 	/// <summary>Level 1 in play (the 3PV camera on) with the five islands: plant camera, arrow target, a plants mesh of 120 vertices.</summary>

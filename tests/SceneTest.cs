@@ -20,6 +20,8 @@ public abstract class SceneTest
 		foreach (var (field, value) in statics) field.SetValue(null, value);
 	}
 
+	protected static GameObject Boat => GameObject.FindWithTag("CaptainBoat");
+
 	protected static void Near(Vector3 expected, Vector3 actual, float within = 0.01f) =>
 		Assert.True((expected - actual).magnitude < within, $"{expected} != {actual}");
 

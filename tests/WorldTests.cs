@@ -7,7 +7,6 @@ using Xunit;
 public class WorldTests : SceneTest
 {
 	static GameObject Find(string name) => GameObject.Find(name);
-	static GameObject Boat => GameObject.FindWithTag("CaptainBoat");
 
 	[Fact]
 	public void WaterPutsOutTheFire()
