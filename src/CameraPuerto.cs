@@ -75,9 +75,7 @@ public class CameraPuerto : MonoBehaviour {
 			
 			Debug.Log("CAmera POSIKTN: " + transform.localPosition.z);
 			
-			// Passes lookAt's local position through its own TransformPoint, so the aim point is
-			// offset from lookAt's world position unless that local position is zero.
-			worldPosition = lookAt.transform.TransformPoint(new Vector3(lookAt.transform.localPosition.x,lookAt.transform.localPosition.y,lookAt.transform.localPosition.z));
+			worldPosition = lookAt.transform.position;
 			
 			transform.LookAt(worldPosition);
 		}

@@ -106,29 +106,22 @@ public class FireColliderTrigger : MonoBehaviour
 		disableNavigationInfo("navigation_info");
 		transform = FindCamera().transform.Find("interface_cannon/button cannon open group/button cannon open");
 		transform.renderer.material = scriptMainGameLogic.getMaterial("CANNON");
-		// Fire buttons are re-enabled only for the active view; the ones for the other view are
-		// left as they were.
-		if (gUIlast.cameraView == "3PV")
+		// The fire buttons of both views are shown again, whichever view is active.
+		if (fireShootButton3PVA != null)
 		{
-			if (fireShootButton3PVA != null)
-			{
-				fireShootButton3PVA.SetActive(true);
-			}
-			if (fireShootButton3PVB != null)
-			{
-				fireShootButton3PVB.SetActive(true);
-			}
+			fireShootButton3PVA.SetActive(true);
 		}
-		if (gUIlast.cameraView == "1PV")
+		if (fireShootButton3PVB != null)
 		{
-			if (fireShootButton1PVA != null)
-			{
-				fireShootButton1PVA.SetActive(true);
-			}
-			if (fireShootButton1PVB != null)
-			{
-				fireShootButton1PVB.SetActive(true);
-			}
+			fireShootButton3PVB.SetActive(true);
+		}
+		if (fireShootButton1PVA != null)
+		{
+			fireShootButton1PVA.SetActive(true);
+		}
+		if (fireShootButton1PVB != null)
+		{
+			fireShootButton1PVB.SetActive(true);
 		}
 	}
 

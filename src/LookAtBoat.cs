@@ -68,9 +68,7 @@ public class LookAtBoat : MonoBehaviour
 				localPosition.z = num;
 				this.transform.localPosition = localPosition;
 				Debug.Log(RuntimeServices.op_Addition("CAmera POSIKTN: ", this.transform.localPosition.z));
-				// Transforms lookAt's local position through its own transform, so the target
-				// point is offset by that position a second time.
-				this.worldPosition = this.lookAt.transform.TransformPoint(new Vector3(this.lookAt.transform.localPosition.x, this.lookAt.transform.localPosition.y, this.lookAt.transform.localPosition.z));
+				this.worldPosition = this.lookAt.transform.position;
 				this.transform.LookAt(this.worldPosition);
 			}
 		}

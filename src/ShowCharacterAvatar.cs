@@ -45,8 +45,7 @@ public class ShowCharacterAvatar : MonoBehaviour
 
 	public virtual void setCharacterAvatar(GameObject character)
 	{
-		// The island is chosen by the exact name of the trigger's parent; any other name keeps the
-		// previous avatar, which may still be null.
+		// The island is chosen by the exact name of the trigger's parent.
 		string text = transform.parent.gameObject.name;
 		if (text == "VOLCANO 1")
 		{
@@ -63,6 +62,10 @@ public class ShowCharacterAvatar : MonoBehaviour
 		else if (text == "ICELAND")
 		{
 			characterAvatar = MainGameLogic.characterAvatarIceland;
+		}
+		else if (text == "ISLA CARRIBE group")
+		{
+			characterAvatar = MainGameLogic.characterAvatarCaribe;
 		}
 		characterAvatar.SetActive(true);
 		// The avatar prefab must have children named disk and Cylinder.

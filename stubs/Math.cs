@@ -147,9 +147,12 @@ namespace UnityEngine
 				wa = (float)(Math.Sin((1 - t) * th) / s);
 				wb = (float)(Math.Sin(t * th) / s);
 			}
-			Quaternion q = new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
-			float n = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
-			return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
+			return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb).normalized;
+		}
+
+		internal Quaternion normalized
+		{
+			get { float n = (float)Math.Sqrt(x * x + y * y + z * z + w * w); return new Quaternion(x / n, y / n, z / n, w / n); }
 		}
 
 		internal Quaternion inverse => new Quaternion(-x, -y, -z, w);

@@ -143,7 +143,7 @@ public class CannonTests : SceneTest
 	}
 
 	[Fact]
-	public void FireButtonHidesDuringAFire()
+	public void FireButtonHidesDuringAFireAndComesBackInEitherView()
 	{
 		Level();
 		GameObject fire = Face("button cannon fire group");
@@ -153,5 +153,14 @@ public class CannonTests : SceneTest
 		Fire();
 		Engine.Frame();
 		Assert.False(fire.active);
+		var gui = GameObject.FindWithTag("CaptainBoat").GetComponent<gUIlast>();
+		gui.set1PView();
+		GameObject burning = GameObject.Find("Big_Fire").transform.parent.gameObject;
+		while (MainGameLogic.thereIsFire) Engine.SendMessage(burning, "OnParticleCollision", GameObject.Find("WaterCannonFontane"));
+		gui.set3PView();
+		Engine.Frame();
+		Assert.True(fire.active);
+		Shot();
+		Assert.NotNull(GameObject.Find("CannonBall(Clone)"));
 	}
 }

@@ -257,6 +257,7 @@ public class DockTests : SceneTest
 			sequence.transform.localPosition = new Vector3(10, 5, 0);
 			sequence.lookAt = Boat;
 		}
+		Boat.transform.position = new Vector3(20, 0, 30);
 		Engine.Frame();
 		Camera3PV.enabled = true;
 		foreach (dynamic sequence in sequences) sequence.startSequence();
@@ -267,7 +268,8 @@ public class DockTests : SceneTest
 			Transform camera = sequence.transform;
 			Assert.True(camera.camera.enabled);
 			Assert.Equal(21.6f, camera.localPosition.z, 3);
-			Near(-camera.position / camera.position.magnitude, camera.forward);
+			Vector3 aim = Boat.transform.position - camera.position;
+			Near(aim / aim.magnitude, camera.forward);
 		}
 		Engine.Frames(2, 0.2f);
 		Assert.All(sequences, sequence => Assert.False(((Component)sequence).camera.enabled));

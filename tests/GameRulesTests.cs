@@ -177,7 +177,7 @@ public class GameRulesTests : SceneTest
 	public void AvatarShowsOnEnterHidesOnExitAndInAFire()
 	{
 		Level1();
-		GameObject island = Island("SKULL", "LION"), avatar = MainGameLogic.characterAvatarSkull;
+		GameObject island = Island("ISLA CARRIBE group", "LION"), avatar = MainGameLogic.characterAvatarCaribe;
 		var trigger = Scene.Make("trigger", island).AddComponent<ShowCharacterAvatar>();
 		Scene.Shown("disk", avatar);
 		Scene.Shown("Cylinder", avatar).renderer.enabled = false;
