@@ -50,7 +50,6 @@ public static class Scene
 		intro.AddComponent<Camera>();
 		GameObject character = PlayerCamera("CameraCharacter", "timone_camera_character", "", "cloche_camera", "timone_camera");
 		character.camera.enabled = false;
-		character.AddComponent<steeringWheelMouse>();
 		PlayerCamera("CameraBoat-last", "camera_boat", "INTERFACE_Baked/", "boat_cloche", "timone_camera2");
 
 		// The fires start before the boat's scripts hide the boat camera and the cannon interface,
@@ -58,8 +57,13 @@ public static class Scene
 		for (int i = 1; i <= 2; i++)
 		{
 			GameObject fire = Make("Fire" + i, null, "Fire", new Vector3(60 * i, 0, 0));
-			foreach (string part in new[] { "OuterCore", "InnerCore", "smoke" }) Make(part, fire).AddComponent<ParticleEmitter>();
-			Shown("Big_Fire", fire).AddComponent<ParticleSystem>();
+			// At the strength that FireColliderTrigger restores once a fire is put out.
+			foreach (string part in new[] { "OuterCore", "InnerCore", "smoke" })
+			{
+				ParticleEmitter emitter = Make(part, fire).AddComponent<ParticleEmitter>();
+				emitter.minEmission = emitter.maxEmission = part == "smoke" ? 200 : 60;
+			}
+			Shown("Big_Fire", fire).AddComponent<ParticleSystem>().maxParticles = 3000;
 			fire.AddComponent<FireColliderTrigger>();
 		}
 
@@ -100,13 +104,15 @@ public static class Scene
 		for (int i = 1; i <= 15; i++) Shown("object count " + i, boat);
 	}
 
-	/// <summary>A player camera with its HUD (navigation panel, follow arrow), throttle lever, wheel and cannon interface.</summary>
+	/// <summary>A player camera with its HUD (navigation panel, follow arrow), throttle lever, wheel, touch buttons
+	/// and cannon interface.</summary>
 	static GameObject PlayerCamera(string name, string tag, string wheelPath, string leverTag, string wheelTag)
 	{
 		GameObject camera = Make(name, null, tag, new Vector3(0, 5, -20));
 		camera.AddComponent<Camera>();
+		camera.AddComponent<steeringWheelMouse>();
 		GameObject hud = Make("INTERFACE_Baked", camera);
-		foreach (string part in new[] { "navigation_top", "navigation_bottom", "navigation_arrow" }) Shown(part, hud, "navigation_info");
+		foreach (string part in new[] { "navigation_top", "navigation_bottom", "navigation_arrow" }) Shown(part, hud, "navigation_info").renderer.enabled = false;
 		Shown("ARROW_FOLLOW_DIRECTION", hud).AddComponent<ArrowFollowDirection>();
 		GameObject wheel = Make("timon_centrado", wheelPath == "" ? camera : hud);
 		Shown("centro TIMONE", wheel);
@@ -114,10 +120,15 @@ public static class Scene
 		Solid("cloche", camera, leverTag, new Vector3(0.5f, -0.37f, 1));
 		Shown("button_control_A", camera);
 		Shown("button_control_B", camera);
-		GameObject cannonInterface = Make("interface_cannon", camera, "cannon_interface");
-		GameObject force = Make("Cannon force group", cannonInterface);
-		for (int i = 1; i <= 6; i++) Shown("Cannon force " + i, force);
-		Make("button cannon fire group", cannonInterface);
+		Solid("button_view", camera, "button_view", new Vector3(-0.6f, 0.3f, 1));
+		Solid("button_accelerometer", camera, "button_accelerometer", new Vector3(-0.6f, 0.1f, 1));
+		Solid("button_cannon", camera, "button_cannon", new Vector3(-0.6f, -0.1f, 1));
+		// The parts that serve an open cannon carry cannon_interface: DragRigidbody shows and hides them.
+		GameObject cannonInterface = Make("interface_cannon", camera);
+		GameObject force = Make("Cannon force group", cannonInterface, "cannon_interface");
+		for (int i = 1; i <= 6; i++) Shown("Cannon force " + i, force).renderer.enabled = false;
+		Solid("button_fire", Make("button cannon fire group", cannonInterface, "cannon_interface"), "button_fire", new Vector3(0.6f, -0.1f, 1));
+		Solid("cloche_cannon", Make("cannon lever", cannonInterface, "cannon_interface"), "cloche_cannon", new Vector3(0.6f, 0.2f, 1));
 		Shown("button cannon open", Make("button cannon open group", cannonInterface));
 		return camera;
 	}

@@ -3,23 +3,7 @@ using Xunit;
 
 public class BoatControlTests : SceneTest
 {
-	/// <summary>The mouse where a player camera's ray (at rest, 60 degrees, 4:3) meets camera-space (x, y, 1).</summary>
-	static void Mouse(float x, float y) => Input.mousePosition = new Vector3(512 + 665.1f * x, 384 + 665.1f * y, 0);
-
 	static float Gap(Vector3 a, Vector3 b) => (a - b).magnitude;
-
-	static void Down(float x, float y)
-	{
-		Mouse(x, y);
-		Input.SetMouseButton(0, true);
-		Engine.Frame();
-	}
-
-	static void Up()
-	{
-		Input.SetMouseButton(0, false);
-		Engine.Frame();
-	}
 
 	/// <summary>The older controller's scene: the boat with gUI and TouchedRigidbody, the character camera with wheel
 	/// and lever, the boat camera with the onboard wheel.</summary>
@@ -84,7 +68,6 @@ public class BoatControlTests : SceneTest
 	{
 		Scene.Level1();
 		GameObject third = GameObject.Find("CameraCharacter"), first = GameObject.Find("CameraBoat-last");
-		foreach (GameObject camera in new[] { third, first }) Scene.Solid("view", camera, "button_view", new Vector3(-0.6f, 0.3f, 1));
 		Engine.Frame();
 		GameObject island = Scene.Make("island"), arrow = GameObject.Find("ARROW_FOLLOW_DIRECTION");
 		((ArrowFollowDirection)arrow.GetComponent("ArrowFollowDirection")).lookAt = island;
@@ -157,13 +140,11 @@ public class BoatControlTests : SceneTest
 	[Fact]
 	public void TouchInterfaceButtonsAndLevers()
 	{
-		Scene.Level1();
-		GameObject camera = GameObject.Find("CameraCharacter"), cannonInterface = camera.transform.Find("interface_cannon").gameObject;
-		GameObject tilt = Scene.Solid("tilt", camera, "button_accelerometer", new Vector3(-0.6f, 0.1f, 1));
-		GameObject cannon = Scene.Solid("cannon", camera, "button_cannon", new Vector3(-0.6f, -0.1f, 1));
-		GameObject aim = Scene.Solid("aim", cannonInterface, "cloche_cannon", new Vector3(0.6f, 0.2f, 1));
-		GameObject fire = Scene.Solid("fire", cannonInterface, "button_fire", new Vector3(0.6f, -0.1f, 1));
-		Engine.Frame();
+		Level1();
+		GameObject camera = GameObject.Find("CameraCharacter"), tilt = GameObject.FindWithTag("button_accelerometer"), cannon = GameObject.FindWithTag("button_cannon");
+		Transform face = camera.transform.Find("interface_cannon");
+		GameObject aim = face.Find("cannon lever/cloche_cannon").gameObject, fire = face.Find("button cannon fire group/button_fire").gameObject;
+		Assert.False(fire.active || aim.active);
 		Down(-0.6f, 0.1f);
 		Assert.Equal(0.09f, tilt.transform.localPosition.y, 3);
 		Up();
@@ -188,7 +169,7 @@ public class BoatControlTests : SceneTest
 		Down(-0.6f, -0.1f);
 		Assert.Equal(1.01f, cannon.transform.localPosition.z, 3);
 		Up();
-		Assert.True(cannonInterface.active);
+		Assert.True(fire.active && aim.active);
 		Assert.True(CannonScript.cannonOpening);
 		Engine.Frames(170);
 		Assert.True(CannonScript.cannonOpened);
@@ -206,7 +187,8 @@ public class BoatControlTests : SceneTest
 		Down(-0.6f, -0.1f);
 		Up();
 		Assert.True(CannonScript.cannonClosing);
-		Assert.False(cannonInterface.active);
+		Assert.False(fire.active || aim.active);
+		Assert.True(face.Find("button cannon open group/button cannon open").gameObject.active);
 		Assert.Equal(-0.007f, aim.transform.localPosition.y, 3);
 	}
 

@@ -5,35 +5,31 @@ public class CannonTests : SceneTest
 {
 	static CannonScript cannon;
 
-	/// <summary>A button under the character camera where its ray through the screen point meets depth 1.</summary>
-	static void Button(string tag, string parent, float x, float y)
-	{
-		GameObject camera = GameObject.Find("CameraCharacter");
-		GameObject b = Scene.Solid(tag, camera.transform.Find(parent).gameObject, tag, Vector3.zero);
-		b.transform.position = camera.camera.ScreenPointToRay(new Vector3(x, y, 0)).GetPoint(1);
-	}
-
-	/// <summary>Level 1 with a cannon button on the
-	/// character camera's HUD (at 100, 100) and a fire button in its cannon interface (at 100, 300).</summary>
 	static void Level()
 	{
 		Level1();
-		Button("button_cannon", "INTERFACE_Baked", 100, 100);
-		Button("button_fire", "interface_cannon/button cannon fire group", 100, 300);
 		cannon = GameObject.FindWithTag("CaptainBoat").GetComponent<CannonScript>();
 	}
 
-	/// <summary>A click on the cannon button, then the doors swing open and the cannon rises.</summary>
+	/// <summary>A tap on level 1's cannon button.</summary>
+	static void CannonButton()
+	{
+		Down(-0.6f, -0.1f);
+		Up();
+	}
+
+	/// <summary>A tap on the cannon button, then the doors swing open and the cannon rises.</summary>
 	static void Open()
 	{
-		Click(100, 100);
+		CannonButton();
 		Engine.Frames(170);
 	}
 
-	/// <summary>A tap on the fire button and the frame that fires.</summary>
+	/// <summary>A tap on level 1's fire button and the frame that fires.</summary>
 	static void Shot()
 	{
-		Click(100, 300);
+		Down(0.6f, -0.1f);
+		Up();
 		Engine.Frame();
 	}
 
@@ -55,8 +51,11 @@ public class CannonTests : SceneTest
 		Assert.Equal(269, Z("PORT 1/PORT"), 0);
 		Assert.Equal(91, Z("PORT 2/PORT.2"), 0);
 		Assert.Equal(1, gun.transform.position.y, 1);
-		Press(100, 300);
-		Engine.Frames(55);
+		Assert.False(Shown("Cannon force 1"));
+		Down(0.6f, -0.1f);
+		Assert.True(Shown("Cannon force 2"));
+		Assert.False(Shown("Cannon force 3"));
+		Engine.Frames(54);
 		Assert.Equal(20, CannonScript.buttonFireForce);
 		Assert.True(Shown("Cannon force 6"));
 		Input.SetMouseButton(0, false);
@@ -78,7 +77,7 @@ public class CannonTests : SceneTest
 		Assert.True(cannon.hasAmmo());
 		Assert.Empty(GameObject.FindGameObjectsWithTag("CannonBall"));
 		Assert.True(Shown("object count 15"));
-		Click(100, 100);
+		CannonButton();
 		Engine.Frames(155);
 		Assert.False(CannonScript.cannonOpened || CannonScript.cannonClosing);
 		Assert.Equal(-0.2f, gun.transform.position.y, 1);

@@ -161,7 +161,7 @@ public class GameRulesTests : SceneTest
 		GameObject island = Island("SKULL", "LION");
 		var trigger = Scene.Make("trigger", island).AddComponent<ShowNavigationInfo>();
 		var panel = new[] { "navigation_top", "navigation_bottom", "navigation_arrow", "ARROW_FOLLOW_DIRECTION" }.Select(p => Hud(p).renderer).ToArray();
-		foreach (Renderer r in panel.Take(3)) r.enabled = false;
+		Assert.All(panel, r => Assert.False(r.enabled));
 		Engine.Frame();
 		Collider hull = Hull();
 		Engine.Send(trigger, "OnTriggerEnter", hull);

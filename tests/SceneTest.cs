@@ -31,6 +31,23 @@ public abstract class SceneTest
 		Input.SetMouseButton(0, true);
 	}
 
+	/// <summary>The mouse where a player camera's ray (at rest, 60 degrees, 4:3) meets camera-space (x, y, 1).</summary>
+	protected static void Mouse(float x, float y) => Input.mousePosition = new Vector3(512 + 665.1f * x, 384 + 665.1f * y, 0);
+
+	/// <summary>A press at camera-space (x, y, 1), where level 1 puts its touch buttons, and its frame.</summary>
+	protected static void Down(float x, float y)
+	{
+		Mouse(x, y);
+		Input.SetMouseButton(0, true);
+		Engine.Frame();
+	}
+
+	protected static void Up()
+	{
+		Input.SetMouseButton(0, false);
+		Engine.Frame();
+	}
+
 	/// <summary>A press and a release at the screen point, a frame each.</summary>
 	protected static void Click(float x, float y)
 	{

@@ -12,8 +12,6 @@ public class WorldTests : SceneTest
 	public void WaterPutsOutTheFire()
 	{
 		Scene.Level1();
-		foreach (GameObject fire in GameObject.FindGameObjectsWithTag("Fire"))
-			fire.transform.Find("smoke").particleEmitter.minEmission = 0.25f;
 		Find("CameraCharacter/interface_cannon/button cannon fire group").AddComponent<HideCannonFireButton>();
 		Engine.Frame();
 		((DragRigidbody)Find("MainGameScripts").GetComponent("DragRigidbody")).activeCannonInterface();
@@ -25,9 +23,11 @@ public class WorldTests : SceneTest
 		Assert.Null(Find("button cannon fire group"));
 		for (int i = 0; i < 3; i++) Engine.SendMessage(burning, "OnParticleCollision", water);
 		Assert.True(MainGameLogic.thereIsFire);
-		Assert.Equal(-0.05f, burning.transform.Find("smoke").particleEmitter.minEmission, 4);
-		Assert.Equal(940, bigFire.particleSystem.maxParticles);
-		Engine.SendMessage(burning, "OnParticleCollision", water);
+		Assert.Equal(199.7f, burning.transform.Find("smoke").particleEmitter.minEmission, 3);
+		Assert.Equal(2940, bigFire.particleSystem.maxParticles);
+		int hits = 3;
+		for (; MainGameLogic.thereIsFire; hits++) Engine.SendMessage(burning, "OnParticleCollision", water);
+		Assert.InRange(hits, 2000, 2002);
 		Assert.False(MainGameLogic.thereIsFire || bigFire.active || burning.transform.Find("OuterCore").particleEmitter.emit);
 		Assert.Equal(200, burning.transform.Find("smoke").particleEmitter.minEmission);
 		Assert.Equal(3000, bigFire.particleSystem.maxParticles);
