@@ -152,10 +152,10 @@ public class CannonTests : SceneTest
 		Fire();
 		Engine.Frame();
 		Assert.False(fire.active);
-		var gui = GameObject.FindWithTag("CaptainBoat").GetComponent<gUIlast>();
+		var gui = Boat.GetComponent<gUIlast>();
 		gui.set1PView();
-		GameObject burning = GameObject.Find("Big_Fire").transform.parent.gameObject;
-		while (MainGameLogic.thereIsFire) Engine.SendMessage(burning, "OnParticleCollision", GameObject.Find("WaterCannonFontane"));
+		GameObject burning = GameObject.Find("Big_Fire").transform.parent.gameObject, water = GameObject.Find("WaterCannonFontane");
+		while (MainGameLogic.thereIsFire) Engine.SendMessage(burning, "OnParticleCollision", water);
 		gui.set3PView();
 		Engine.Frame();
 		Assert.True(fire.active);

@@ -53,8 +53,7 @@ public abstract class SceneTest
 	{
 		Press(x, y);
 		Engine.Frame();
-		Input.SetMouseButton(0, false);
-		Engine.Frame();
+		Up();
 	}
 
 	/// <summary>Level 1 built and its first frame run (every Start called).</summary>
