@@ -29,11 +29,11 @@ public class ArrowFollowDirection : MonoBehaviour {
 	public virtual void  Update (){
 		if(lookAt != null){
 			transform.LookAt(lookAt.transform.position,Vector3.up);
-		}
 		
-		// The 270 degree yaw offset runs even when lookAt is null, so the arrow keeps turning each
-		// frame while it has no target.
-		transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y + 270, transform.eulerAngles.z);
+			// The 270 degree yaw offset turns the arrow model toward its target; without a target
+			// the arrow keeps its direction.
+			transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y + 270, transform.eulerAngles.z);
+		}
 	}
 
 	public virtual void  Main (){}

@@ -73,7 +73,7 @@ public class CameraFollow3PV : MonoBehaviour {
 					wantedPosition.y = OrbitCameraMouse.height;
 					// The distance grows with speed: distance 20, speed 10 and multiplier 0.5 aim
 					// for 25, reached over about distanceSnapTime.
-					usedDistance = Mathf.SmoothDampAngle(usedDistance, distance + parentRigidbody.velocity.magnitude * distanceMultiplier, ref zVelocity, distanceSnapTime);
+					usedDistance = Mathf.SmoothDamp(usedDistance, distance + parentRigidbody.velocity.magnitude * distanceMultiplier, ref zVelocity, distanceSnapTime);
 					wantedPosition += (Quaternion.Euler(0,currentRotationAngle,0) * new Vector3((float)0,(float)0,(- usedDistance)));
 					// The collider helpers are moved to the target spot first, so their trigger
 					// state decides whether the camera may follow.

@@ -117,7 +117,7 @@ public class DragRigidBodyBKP : MonoBehaviour
 				springJoint.damper = damper;
 				springJoint.maxDistance = distance;
 				springJoint.connectedBody = hit.rigidbody;
-				Vector3 localPt = transform.InverseTransformPoint(hit.point);
+				Vector3 localPt = hit.rigidbody.transform.InverseTransformPoint(hit.point);
 				springJoint.connectedAnchor = localPt;
 			}
 			// Passes the hit distance so the dragger follows the mouse ray at that same depth.

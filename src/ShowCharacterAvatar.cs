@@ -114,8 +114,8 @@ public class ShowCharacterAvatar : MonoBehaviour
 
 	public virtual void OnTriggerExit(Collider collider)
 	{
-		// This can run while characterAvatar is still null, for example when it was never set.
-		if (collider.transform.parent != null && collider.transform.parent.gameObject.tag == "CaptainBoat" && !MainGameLogic.thereIsFire && getChildren("character") != null)
+		// characterAvatar is still null when the boat has only entered islands while carrying someone.
+		if (collider.transform.parent != null && collider.transform.parent.gameObject.tag == "CaptainBoat" && !MainGameLogic.thereIsFire && getChildren("character") != null && characterAvatar != null)
 		{
 			characterAvatar.SetActive(false);
 		}

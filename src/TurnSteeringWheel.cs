@@ -24,8 +24,8 @@ public class TurnSteeringWheel : MonoBehaviour
 			Ray ray = Camera.main.ScreenPointToRay(new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 0f));
 			if (Physics.Raycast(ray, out hit, float.PositiveInfinity))
 			{
-				// hit.rigidbody is null for colliders without a rigidbody, which makes this throw.
-				nameObject = hit.rigidbody.gameObject.name;
+				// hit.transform is the body's, or the collider's when it has no rigidbody.
+				nameObject = hit.transform.gameObject.name;
 			}
 		}
 	}

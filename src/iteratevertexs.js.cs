@@ -212,8 +212,8 @@ public class iterateVertexs : MonoBehaviour
 			while (planted < 20 && !once1)
 			{
 				// At most 100 vertices may be occupied. With 500 vertices, planting goes on while
-				// the free count is above 400.
-				if (mesh1VertexsFree > mesh1Vertexs.Length - 100)
+				// the free count is above 400; a mesh of up to 100 vertices may fill all of them.
+				if (mesh1VertexsFree > Mathf.Max(mesh1Vertexs.Length - 100, 0))
 				{
 					index = UnityEngine.Random.Range(0, mesh1Vertexs.Length);
 					if (!mesh1VertexsFull[index])
@@ -222,7 +222,7 @@ public class iterateVertexs : MonoBehaviour
 						normal = transform.TransformDirection(normals[index]);
 						// The plant's up axis is aligned with the world-space normal of the
 						// vertex.
-						mesh1Plants[index] = (Transform)UnityEngine.Object.Instantiate(plant, position, Quaternion.LookRotation(Vector3.forward, normal));
+						mesh1Plants[index] = (Transform)UnityEngine.Object.Instantiate(plant, position, Quaternion.LookRotation(Vector3.Cross(Vector3.right, normal), normal));
 						mesh1Plants[index].renderer.material = material;
 						mesh1VertexsFull[index] = true;
 						mesh1VertexsFree--;
@@ -231,12 +231,11 @@ public class iterateVertexs : MonoBehaviour
 				}
 				else
 				{
-					// Clears 20 random occupied vertices to reopen room, and then planting
-					// resumes. This needs at least 20 occupied vertices, or the inner loop never
-					// ends.
+					// Clears 20 random occupied vertices (all of them on a smaller mesh) to reopen
+					// room, and then planting resumes.
 					once1 = false;
 					int destroyed = 0;
-					while (destroyed < 20)
+					while (destroyed < 20 && mesh1VertexsFree < mesh1Vertexs.Length)
 					{
 						index = UnityEngine.Random.Range(0, mesh1Vertexs.Length);
 						if (mesh1VertexsFull[index])

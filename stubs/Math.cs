@@ -37,7 +37,7 @@ namespace UnityEngine
 		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 		internal Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
-		internal static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		internal static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
 		{
@@ -187,9 +187,10 @@ namespace UnityEngine
 			float d = Repeat(target - current, 360);
 			return d > 180 ? d - 360 : d;
 		}
-		public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime)
+		public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime) =>
+			SmoothDamp(current, current + DeltaAngle(current, target), ref currentVelocity, smoothTime);
+		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
 		{
-			target = current + DeltaAngle(current, target);
 			smoothTime = Math.Max(0.0001f, smoothTime);
 			float omega = 2 / smoothTime, dt = Time.deltaTime;
 			float x = omega * dt;

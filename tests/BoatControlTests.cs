@@ -215,6 +215,8 @@ public class BoatControlTests : SceneTest
 		Down(0, -0.35f);
 		SpringJoint spring = GameObject.Find("Rigidbody dragger").GetComponent<SpringJoint>();
 		Assert.Same(wheel, spring.connectedBody);
+		// The spring holds the wheel at the grabbed point, given in the wheel's own space.
+		Near(wheel.transform.InverseTransformPoint(spring.transform.position), spring.connectedAnchor);
 		Assert.Equal(10, wheel.drag);
 		Assert.Equal(50, spring.spring);
 		Mouse(0.01f, -0.34f);

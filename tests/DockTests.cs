@@ -224,6 +224,14 @@ public class DockTests : SceneTest
 		Assert.Equal(100, Plants());
 		Engine.Frames(40, 0.2f);
 		Assert.Equal(1.5f, GameObject.Find("plant(Clone)").transform.localScale.y, 1);
+		// A mesh of 10 vertices: all are planted, freed and planted again, and the call returns.
+		var small = Scene.Make("small mesh").AddComponent<iterateVertexs>();
+		small.mesh1 = new Mesh { vertices = new Vector3[10], normals = Enumerable.Repeat(Vector3.up, 10).ToArray() };
+		small.planta1 = vertexs.planta1;
+		Engine.Frame();
+		Assert.True(System.Threading.Tasks.Task.Run(() => small.populateVertexs1("bag_plant_1_1", false)).Wait(5000));
+		Engine.Frame();
+		Assert.Equal(110, Plants());
 	}
 
 	[Fact]
