@@ -63,7 +63,7 @@ namespace UnityEngine
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		internal static Quaternion identity => new Quaternion(0, 0, 0, 1);
 
-		static Quaternion AngleAxis(float degrees, Vector3 axis)
+		internal static Quaternion AngleAxis(float degrees, Vector3 axis)
 		{
 			double h = degrees * Math.PI / 360;
 			float s = (float)Math.Sin(h);
@@ -156,7 +156,6 @@ namespace UnityEngine
 		}
 
 		internal Quaternion inverse => new Quaternion(-x, -y, -z, w);
-		internal static Quaternion FromAngleAxis(float degrees, Vector3 axis) => AngleAxis(degrees, axis);
 
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
 			a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,

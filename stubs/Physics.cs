@@ -37,7 +37,7 @@ namespace UnityEngine
 			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) p.y = transform.position.y;
 			transform.position = p;
 			float radians = angularVelocity.magnitude * dt;
-			if (radians > 0) transform.rotation = (Quaternion.FromAngleAxis(radians * 180 / (float)Math.PI, angularVelocity) * transform.rotation).normalized;
+			if (radians > 0) transform.rotation = (Quaternion.AngleAxis(radians * 180 / (float)Math.PI, angularVelocity) * transform.rotation).normalized;
 		}
 	}
 

@@ -70,7 +70,7 @@ namespace UnityEngine
 
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
-			Quaternion q = Quaternion.FromAngleAxis(angle, axis);
+			Quaternion q = Quaternion.AngleAxis(angle, axis);
 			position = point + q * (position - point);
 			rotation = q * rotation;
 		}
