@@ -1,6 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
-using Boo.Lang.Runtime;
 using UnityEngine;
 [Serializable]
 public class IslandExitTrigger : MonoBehaviour
@@ -43,22 +41,22 @@ public class IslandExitTrigger : MonoBehaviour
 		if (num == 1)
 		{
 			index = UnityEngine.Random.Range(1, 5);
-			texture2D = Resources.Load(RuntimeServices.op_Addition("plants/bag_plants/plant1/bag_plant_1_", index), typeof(Texture2D)) as Texture2D;
+			texture2D = Resources.Load("plants/bag_plants/plant1/bag_plant_1_" + index, typeof(Texture2D)) as Texture2D;
 		}
 		else if (num == 2)
 		{
 			index = UnityEngine.Random.Range(1, 4);
-			texture2D = Resources.Load(RuntimeServices.op_Addition("plants/bag_plants/plant2/bag_plant_2_", index), typeof(Texture2D)) as Texture2D;
+			texture2D = Resources.Load("plants/bag_plants/plant2/bag_plant_2_" + index, typeof(Texture2D)) as Texture2D;
 		}
 		else if (num == 3)
 		{
 			index = UnityEngine.Random.Range(1, 3);
-			texture2D = Resources.Load(RuntimeServices.op_Addition("plants/bag_plants/plant3/bag_plant_3_", index), typeof(Texture2D)) as Texture2D;
+			texture2D = Resources.Load("plants/bag_plants/plant3/bag_plant_3_" + index, typeof(Texture2D)) as Texture2D;
 		}
 		else if (num == 4)
 		{
 			index = 1;
-			texture2D = Resources.Load(RuntimeServices.op_Addition("plants/bag_plants/plant4/bag_plant_4_", index), typeof(Texture2D)) as Texture2D;
+			texture2D = Resources.Load("plants/bag_plants/plant4/bag_plant_4_" + index, typeof(Texture2D)) as Texture2D;
 		}
 		// Requires characterBag and that child path to exist; OnTriggerExit calls this only after
 		// the character check, not a characterBag check.

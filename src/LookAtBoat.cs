@@ -1,6 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
-using Boo.Lang.Runtime;
 using UnityEngine;
 [Serializable]
 public class LookAtBoat : MonoBehaviour
@@ -67,7 +65,7 @@ public class LookAtBoat : MonoBehaviour
 				Vector3 localPosition = this.transform.localPosition;
 				localPosition.z = num;
 				this.transform.localPosition = localPosition;
-				Debug.Log(RuntimeServices.op_Addition("CAmera POSIKTN: ", this.transform.localPosition.z));
+				Debug.Log("CAmera POSIKTN: " + this.transform.localPosition.z);
 				this.worldPosition = this.lookAt.transform.position;
 				this.transform.LookAt(this.worldPosition);
 			}

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -19,7 +18,7 @@ public class RotateCaptainBoat : MonoBehaviour
 	public virtual void Update()
 	{
 		localAngularVelocity = transform.InverseTransformDirection(rigidbody.angularVelocity);
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Timone Angular Velocity:", localAngularVelocity.x), ","), localAngularVelocity.y), ","), localAngularVelocity.z));
+		Debug.Log("Timone Angular Velocity:" + localAngularVelocity.x + "," + localAngularVelocity.y + "," + localAngularVelocity.z);
 		// Local x is the spin about the boat's own right axis; the boat is only turned once that
 		// spin exceeds 1 rad/s in either direction.
 		if (!(Mathf.Abs(localAngularVelocity.x) <= 1f))

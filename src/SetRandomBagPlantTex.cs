@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -27,22 +26,22 @@ public class SetRandomBagPlantTex : MonoBehaviour
 			randNum = UnityEngine.Random.Range(1, 5);
 			// For example, type 2 and variant 3 load plants/bag_plants/plant2/bag_plant_2_3 from
 			// Resources.
-			boxTexture = Resources.Load(RuntimeServices.op_Addition("plants/bag_plants/plant1/bag_plant_1_", randNum), typeof(Texture2D)) as Texture2D;
+			boxTexture = Resources.Load("plants/bag_plants/plant1/bag_plant_1_" + randNum, typeof(Texture2D)) as Texture2D;
 		}
 		else if (i == 2)
 		{
 			randNum = UnityEngine.Random.Range(1, 4);
-			boxTexture = Resources.Load(RuntimeServices.op_Addition("plants/bag_plants/plant2/bag_plant_2_", randNum), typeof(Texture2D)) as Texture2D;
+			boxTexture = Resources.Load("plants/bag_plants/plant2/bag_plant_2_" + randNum, typeof(Texture2D)) as Texture2D;
 		}
 		else if (i == 3)
 		{
 			randNum = UnityEngine.Random.Range(1, 3);
-			boxTexture = Resources.Load(RuntimeServices.op_Addition("plants/bag_plants/plant3/bag_plant_3_", randNum), typeof(Texture2D)) as Texture2D;
+			boxTexture = Resources.Load("plants/bag_plants/plant3/bag_plant_3_" + randNum, typeof(Texture2D)) as Texture2D;
 		}
 		else if (i == 4)
 		{
 			randNum = 1;
-			boxTexture = Resources.Load(RuntimeServices.op_Addition("plants/bag_plants/plant4/bag_plant_4_", randNum), typeof(Texture2D)) as Texture2D;
+			boxTexture = Resources.Load("plants/bag_plants/plant4/bag_plant_4_" + randNum, typeof(Texture2D)) as Texture2D;
 		}
 		// If the resource is missing, `as` gives null and the box is left with no texture.
 		transform.renderer.material.mainTexture = boxTexture;

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -62,7 +61,7 @@ public class UpdateCannonBallIcon : MonoBehaviour
 					{
 						// For example, ball_num 3 loads
 						// cannon_munitions/balls_interface/icon_cannon_ball_3.
-						Texture2D texture2D = Resources.Load(RuntimeServices.op_Addition("cannon_munitions/balls_interface/icon_cannon_ball_", ball_num), typeof(Texture2D)) as Texture2D;
+						Texture2D texture2D = Resources.Load("cannon_munitions/balls_interface/icon_cannon_ball_" + ball_num, typeof(Texture2D)) as Texture2D;
 						transform.renderer.material.mainTexture = texture2D;
 					}
 				}

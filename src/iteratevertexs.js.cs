@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -48,8 +47,8 @@ public class iterateVertexs : MonoBehaviour
 		{
 			mesh1Vertexs = mesh1.vertices;
 			mesh1Normals = mesh1.normals;
-			mesh1VertexsFull = (bool[])new UnityScript.Lang.Array(mesh1Vertexs.Length).ToBuiltin(typeof(bool));
-			mesh1Plants = (Transform[])new UnityScript.Lang.Array(mesh1Vertexs.Length).ToBuiltin(typeof(Transform));
+			mesh1VertexsFull = new bool[mesh1Vertexs.Length];
+			mesh1Plants = new Transform[mesh1Vertexs.Length];
 			for (int i = 0; i < mesh1Vertexs.Length; i++)
 			{
 				mesh1VertexsFull[i] = false;
@@ -66,7 +65,7 @@ public class iterateVertexs : MonoBehaviour
 
 	public virtual void populateVertexs(string plant_name)
 	{
-		Debug.Log(RuntimeServices.op_Addition("PopulateVertexs::plant_name:", plant_name));
+		Debug.Log("PopulateVertexs::plant_name:" + plant_name);
 	}
 
 	/// <summary>

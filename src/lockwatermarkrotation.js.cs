@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -12,7 +11,7 @@ public class lockWatermarkRotation : MonoBehaviour
 	public virtual void Start()
 	{
 		// Logs the starting Euler angles for inspection.
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("AAAAAAAAAAAAAAAA:", transform.rotation.eulerAngles.x), ","), transform.rotation.eulerAngles.y), ","), transform.rotation.eulerAngles.z));
+		Debug.Log("AAAAAAAAAAAAAAAA:" + transform.rotation.eulerAngles.x + "," + transform.rotation.eulerAngles.y + "," + transform.rotation.eulerAngles.z);
 	}
 
 	public virtual void Update()

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -32,7 +31,7 @@ public class moveCharacterAnim1 : MonoBehaviour
 		{
 			return;
 		}
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TIME:", roundToTwo2(animation["C4D Animation Take"].time)), "//"));
+		Debug.Log("TIME:" + roundToTwo2(animation["C4D Animation Take"].time) + "//");
 		// At or past 11.99 seconds into the take, the walk velocity is applied.
 		if (roundToTwo2(animation["C4D Animation Take"].time) >= roundToTwo2(11.99f))
 		{

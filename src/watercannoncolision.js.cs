@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -23,7 +22,7 @@ public class WaterCannonCollision : MonoBehaviour
 
 	public virtual void OnParticleCollision(GameObject other)
 	{
-		Debug.Log(RuntimeServices.op_Addition("Particle Name:", other.name));
+		Debug.Log("Particle Name:" + other.name);
 	}
 
 	public virtual void Main()

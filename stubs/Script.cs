@@ -1,5 +1,5 @@
-// Stand-in of the runtime libraries of the engine's script languages (Boo.Lang.Runtime,
-// UnityScript.Lang) and the engine's editor attribute.
+// Stand-in of the runtime library of the engine's script language (UnityScript.Lang) and the
+// engine's editor attribute.
 using System;
 
 namespace UnityEngine
@@ -8,14 +8,6 @@ namespace UnityEngine
 	public sealed class AddComponentMenu : Attribute
 	{
 		public AddComponentMenu(string menuName) { }
-	}
-}
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static string op_Addition(object a, object b) => string.Concat(a, b);
 	}
 }
 
