@@ -51,7 +51,7 @@ public class DragRigidbody : MonoBehaviour
 
 	private CannonScript scriptCannonScript;
 
-	private object allChildren;
+	private GameObject[] allChildren;
 
 	public DragRigidbody()
 	{
@@ -62,22 +62,18 @@ public class DragRigidbody : MonoBehaviour
 	public virtual void activeCannonInterface()
 	{
 		isCannonInterface = true;
-		IEnumerator enumerator = ((IEnumerable)allChildren).GetEnumerator();
-		while (enumerator.MoveNext())
+		foreach (GameObject child in allChildren)
 		{
-			GameObject gameObject = (GameObject)enumerator.Current;
-			gameObject.gameObject.SetActive(true);
+			child.SetActive(true);
 		}
 	}
 
 	public virtual void deactiveCannonInterface()
 	{
 		isCannonInterface = false;
-		IEnumerator enumerator = ((IEnumerable)allChildren).GetEnumerator();
-		while (enumerator.MoveNext())
+		foreach (GameObject child in allChildren)
 		{
-			GameObject gameObject = (GameObject)enumerator.Current;
-			gameObject.gameObject.SetActive(false);
+			child.SetActive(false);
 		}
 	}
 
@@ -100,11 +96,9 @@ public class DragRigidbody : MonoBehaviour
 		cloche = GameObject.FindWithTag(cloche_tag);
 		// Puts the throttle lever at -0.37 on load, inside the "Moderate" band (-0.4 to -0.261)
 		// used while dragging.
-		float num = -0.37f;
 		Vector3 localPosition = cloche.transform.localPosition;
-		float y;
-		localPosition.y = (y = num);
-		Vector3 localPosition3 = (cloche.transform.localPosition = localPosition);
+		localPosition.y = -0.37f;
+		cloche.transform.localPosition = localPosition;
 	}
 
 	/// <summary>
@@ -134,14 +128,13 @@ public class DragRigidbody : MonoBehaviour
 		RaycastHit raycastHit = default(RaycastHit);
 		if (camera != null)
 		{
-			raycastHit = default(RaycastHit);
 			if (!Physics.Raycast(camera.ScreenPointToRay(Input.mousePosition), out raycastHit, 100f))
 			{
 				return;
 			}
 			// Hits on anything without a rigidbody, or outside the lever, wheel and button tags,
 			// are ignored. The wheel tag passes this filter but sets no flag below.
-			if (!raycastHit.rigidbody || (!(raycastHit.transform.tag == timone_tag) && !(raycastHit.transform.tag == cloche_tag) && !(raycastHit.transform.tag == "button_accelerometer") && !(raycastHit.transform.tag == "button_view") && !(raycastHit.transform.tag == "button_cannon") && !(raycastHit.transform.tag == "cloche_cannon") && !(raycastHit.transform.tag == "button_fire")))
+			if (!raycastHit.rigidbody || (raycastHit.transform.tag != timone_tag && raycastHit.transform.tag != cloche_tag && raycastHit.transform.tag != "button_accelerometer" && raycastHit.transform.tag != "button_view" && raycastHit.transform.tag != "button_cannon" && raycastHit.transform.tag != "cloche_cannon" && raycastHit.transform.tag != "button_fire"))
 			{
 				return;
 			}
@@ -212,21 +205,19 @@ public class DragRigidbody : MonoBehaviour
 			Ray ray = mainCamera.ScreenPointToRay(Input.mousePosition);
 			// The lever moves only while the projected point, in camera space, lies strictly
 			// between -0.455 and -0.261. Outside that range the lever keeps its last position.
-			if (clocheDragging && !(mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y >= -0.261f) && !(mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y <= -0.455f))
+			if (clocheDragging && mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y < -0.261f && mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y > -0.455f)
 			{
-				float num = (mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y);
 				Vector3 localPosition = cloche.transform.localPosition;
-				float y;
-				localPosition.y = (y = num);
-				Vector3 localPosition3 = (cloche.transform.localPosition = localPosition);
-				if (!(mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y >= -0.261f) && !(mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y <= -0.4f))
+				localPosition.y = mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y;
+				cloche.transform.localPosition = localPosition;
+				if (mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y < -0.261f && mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y > -0.4f)
 				{
 					gUIlast.currentVelocity = "Moderate";
 					// Speed grows as the lever is pushed lower. For example, y = -0.3 gives -20 +
 					// 15 = -5, and y = -0.4 gives 0.
 					gUIlast.currentSpeed = -20 + -mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y * 50;
 				}
-				else if (!(mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y >= -0.435f) && !(mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y <= -0.455f))
+				else if (mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y < -0.435f && mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y > -0.455f)
 				{
 					gUIlast.currentVelocity = "Back";
 				}
@@ -234,11 +225,9 @@ public class DragRigidbody : MonoBehaviour
 				{
 					// The dead band from -0.435 to -0.4 snaps the lever to -0.415 and stops the
 					// boat.
-					float num2 = -0.415f;
 					Vector3 localPosition2 = cloche.transform.localPosition;
-					float x;
-					localPosition2.y = (x = num2);
-					Vector3 localPosition4 = (cloche.transform.localPosition = localPosition2);
+					localPosition2.y = -0.415f;
+					cloche.transform.localPosition = localPosition2;
 					gUIlast.currentVelocity = "Stop";
 					gUIlast.currentSpeed = 0f;
 				}
@@ -246,13 +235,11 @@ public class DragRigidbody : MonoBehaviour
 			// The cannon lever uses y - 0.04 / y, which must lie strictly between -0.007 and
 			// 0.285. If y is zero the division yields infinity and the range test fails, so
 			// nothing moves.
-			if (clocheCannonDragging && !(mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y - 0.04f / mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y >= 0.285f) && !(mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y - 0.04f / mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y <= -0.007f))
+			if (clocheCannonDragging && mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y - 0.04f / mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y < 0.285f && mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y - 0.04f / mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y > -0.007f)
 			{
-				float num3 = (mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y - 0.04f / mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y);
-				Vector3 localPosition5 = clocheCannon.transform.localPosition;
-				float z;
-				localPosition5.y = (z = num3);
-				Vector3 localPosition7 = (clocheCannon.transform.localPosition = localPosition5);
+				Vector3 localPosition = clocheCannon.transform.localPosition;
+				localPosition.y = mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y - 0.04f / mainCamera.transform.InverseTransformPoint(ray.GetPoint(distance)).y;
+				clocheCannon.transform.localPosition = localPosition;
 				// Maps lever height to angle: y = -0.007 gives about 82 degrees, and y = 0.285
 				// gives about 0.
 				CannonScript.cannonAngle = 80f - clocheCannon.transform.localPosition.y * 280.7f;
@@ -284,37 +271,19 @@ public class DragRigidbody : MonoBehaviour
 	/// </summary>
 	public virtual void pressButton(string button)
 	{
-		object obj = GameObject.FindGameObjectsWithTag(button);
-		IEnumerator enumerator = ((IEnumerable)obj).GetEnumerator();
-		try
+		foreach (GameObject buttonObject in GameObject.FindGameObjectsWithTag(button))
 		{
-			while (enumerator.MoveNext())
+			if (button == "button_cannon" || button == "button_fire")
 			{
-				GameObject gameObject = (GameObject)enumerator.Current;
-				if (button == "button_cannon" || button == "button_fire")
-				{
-					float num = (gameObject.transform.localPosition.z + 0.01f);
-					Vector3 localPosition = gameObject.transform.localPosition;
-					float z;
-					localPosition.z = (z = num);
-					Vector3 localPosition3 = (gameObject.transform.localPosition = localPosition);
-				}
-				else
-				{
-					float num2 = (gameObject.transform.localPosition.y - 0.01f);
-					Vector3 localPosition2 = gameObject.transform.localPosition;
-					float y;
-					localPosition2.y = (y = num2);
-					Vector3 localPosition4 = (gameObject.transform.localPosition = localPosition2);
-				}
+				Vector3 localPosition = buttonObject.transform.localPosition;
+				localPosition.z += 0.01f;
+				buttonObject.transform.localPosition = localPosition;
 			}
-		}
-		finally
-		{
-			IDisposable disposable;
-			if ((disposable = enumerator as IDisposable) != null)
+			else
 			{
-				disposable.Dispose();
+				Vector3 localPosition = buttonObject.transform.localPosition;
+				localPosition.y -= 0.01f;
+				buttonObject.transform.localPosition = localPosition;
 			}
 		}
 		if (button == "button_fire")
@@ -331,41 +300,20 @@ public class DragRigidbody : MonoBehaviour
 	public virtual void releaseButton(string button)
 	{
 		cameraButton2 = GameObject.FindWithTag("camera_button2");
-		GameObject gameObject = null;
-		GameObject gameObject2 = null;
-		gameObject = GameObject.Find("button_control_A");
-		gameObject2 = GameObject.Find("button_control_B");
-		GameObject[] gameObject3 = null;
-		gameObject3 = GameObject.FindGameObjectsWithTag(button);
-		IEnumerator enumerator = gameObject3.GetEnumerator();
-		try
+		GameObject buttonControlA = GameObject.Find("button_control_A");
+		GameObject buttonControlB = GameObject.Find("button_control_B");
+		foreach (GameObject buttonObject in GameObject.FindGameObjectsWithTag(button))
 		{
-			while (enumerator.MoveNext())
+			if (button == "button_cannon" || button == "button_fire")
 			{
-				GameObject gameObject4 = (GameObject)enumerator.Current;
-				if (button == "button_cannon" || button == "button_fire")
-				{
-					float num = (gameObject4.transform.localPosition.z - 0.01f);
-					Vector3 localPosition2 = gameObject4.transform.localPosition;
-					float z;
-					localPosition2.z = (z = num);
-					Vector3 localPosition4 = (gameObject4.transform.localPosition = localPosition2);
-					continue;
-				}
-				float num2 = (gameObject4.transform.localPosition.y + 0.01f);
-				Vector3 localPosition = gameObject4.transform.localPosition;
-				float y;
-				localPosition.y = (y = num2);
-				Vector3 localPosition3 = (gameObject4.transform.localPosition = localPosition);
+				Vector3 localPosition2 = buttonObject.transform.localPosition;
+				localPosition2.z -= 0.01f;
+				buttonObject.transform.localPosition = localPosition2;
+				continue;
 			}
-		}
-		finally
-		{
-			IDisposable disposable;
-			if ((disposable = enumerator as IDisposable) != null)
-			{
-				disposable.Dispose();
-			}
+			Vector3 localPosition = buttonObject.transform.localPosition;
+			localPosition.y += 0.01f;
+			buttonObject.transform.localPosition = localPosition;
 		}
 		if (button == "button_view")
 		{
@@ -394,8 +342,8 @@ public class DragRigidbody : MonoBehaviour
 					FindCamera().transform.Find("timon_centrado/centro TIMONE").renderer.enabled = true;
 					FindCamera().transform.Find("timon_centrado/TIMONE").renderer.enabled = true;
 				}
-				gameObject2.renderer.enabled = false;
-				gameObject.renderer.enabled = true;
+				buttonControlB.renderer.enabled = false;
+				buttonControlA.renderer.enabled = true;
 				gUIlast.useAccelerometer = false;
 			}
 			else
@@ -410,8 +358,8 @@ public class DragRigidbody : MonoBehaviour
 					FindCamera().transform.Find("timon_centrado/centro TIMONE").renderer.enabled = false;
 					FindCamera().transform.Find("timon_centrado/TIMONE").renderer.enabled = false;
 				}
-				gameObject2.renderer.enabled = true;
-				gameObject.renderer.enabled = false;
+				buttonControlB.renderer.enabled = true;
+				buttonControlA.renderer.enabled = false;
 				gUIlast.useAccelerometer = true;
 			}
 		}
@@ -431,11 +379,9 @@ public class DragRigidbody : MonoBehaviour
 				{
 					// Resets the aim lever to its lowest point (-0.007) so the cannon reopens at
 					// the start angle.
-					float num3 = -0.007f;
-					Vector3 localPosition5 = clocheCannon.transform.localPosition;
-					float y;
-					localPosition5.y = (y = num3);
-					Vector3 localPosition7 = (clocheCannon.transform.localPosition = localPosition5);
+					Vector3 localPosition = clocheCannon.transform.localPosition;
+					localPosition.y = -0.007f;
+					clocheCannon.transform.localPosition = localPosition;
 				}
 				deactiveCannonInterface();
 			}
@@ -448,15 +394,14 @@ public class DragRigidbody : MonoBehaviour
 
 	public virtual Camera FindCamera()
 	{
-		GameObject gameObject = null;
 		// Uses the character camera in 3PV, or before scriptGUI is set in Start, and falls back to
 		// the boat camera if it is not found. Returns null's camera if neither exists.
-		gameObject = ((!(scriptGUI == null) && !(gUIlast.cameraView == "3PV")) ? GameObject.FindWithTag("camera_boat") : GameObject.FindWithTag("timone_camera_character"));
-		if (gameObject == null)
+		GameObject cameraObject = (scriptGUI != null && gUIlast.cameraView != "3PV") ? GameObject.FindWithTag("camera_boat") : GameObject.FindWithTag("timone_camera_character");
+		if (cameraObject == null)
 		{
-			gameObject = GameObject.FindWithTag("camera_boat");
+			cameraObject = GameObject.FindWithTag("camera_boat");
 		}
-		return gameObject.camera;
+		return cameraObject.camera;
 	}
 
 	public virtual void Main()
