@@ -139,14 +139,13 @@ public class gUIlast : MonoBehaviour
 		boatTimone.active = true;
 		boatCaptain.active = true;
 		captainBoat = GameObject.FindWithTag("CaptainBoat");
-		GameObject gameObject = GameObject.FindWithTag("cloche_camera");
+		GameObject cloche = GameObject.FindWithTag("cloche_camera");
 		// The cloche object may be absent, so its height is only set when the tag is found.
-		if (gameObject != null)
+		if (cloche != null)
 		{
-			float y = -0.415f;
-			Vector3 localPosition = gameObject.transform.localPosition;
-			localPosition.y = y;
-			gameObject.transform.localPosition = localPosition;
+			Vector3 localPosition = cloche.transform.localPosition;
+			localPosition.y = -0.415f;
+			cloche.transform.localPosition = localPosition;
 		}
 	}
 
@@ -170,16 +169,15 @@ public class gUIlast : MonoBehaviour
 	public virtual void turningInclination()
 	{
 		// Local angular velocity; its y component is the yaw rate about the boat's own up axis.
-		Vector3 vector = captainBoat.rigidbody.transform.InverseTransformDirection(captainBoat.rigidbody.angularVelocity);
-		Vector3 localEulerAngles = captainBoat.rigidbody.transform.localEulerAngles;
-		float num = captainBoat.rigidbody.transform.localEulerAngles.x;
+		Vector3 localAngularVelocity = captainBoat.rigidbody.transform.InverseTransformDirection(captainBoat.rigidbody.angularVelocity);
+		float pitch = captainBoat.rigidbody.transform.localEulerAngles.x;
 		// Euler x reads as 0..360, so a pitch above 180 (a negative tilt) is reset to level.
-		if (!(num <= 180f))
+		if (pitch > 180f)
 		{
-			num = 0f;
+			pitch = 0f;
 		}
 		// Roll is 7 times the yaw rate, in degrees: a yaw rate of 0.5 gives a 3.5-degree heel.
-		captainBoat.rigidbody.transform.localEulerAngles = new Vector3(num, captainBoat.rigidbody.transform.localEulerAngles.y, 7f * vector.y % 360f);
+		captainBoat.rigidbody.transform.localEulerAngles = new Vector3(pitch, captainBoat.rigidbody.transform.localEulerAngles.y, 7f * localAngularVelocity.y % 360f);
 	}
 
 	public virtual void FixedUpdate()
@@ -203,8 +201,7 @@ public class gUIlast : MonoBehaviour
 	{
 		// Includes captainPato's own transform, so the root object can also match the tag.
 		Component[] componentsInChildren = captainPato.transform.GetComponentsInChildren(typeof(Transform));
-		Component[] array = componentsInChildren;
-		foreach (Component component in array)
+		foreach (Component component in componentsInChildren)
 		{
 			if (component.tag == tag)
 			{
@@ -219,7 +216,7 @@ public class gUIlast : MonoBehaviour
 		character = isBoatChildren("character");
 		// If Time.time is already well past nextActionTime, one period is added per frame until it
 		// catches up, because it is advanced by period and not reset to now.
-		if (character != null && !(Time.time <= nextActionTime))
+		if (character != null && Time.time > nextActionTime)
 		{
 			nextActionTime += period;
 			if (!character.animation.isPlaying)
@@ -255,7 +252,7 @@ public class gUIlast : MonoBehaviour
                 // Tilt steering: a sideways acceleration x becomes a yaw rate of x about the local
                 // up axis after the double negation. The touch wheel is switched off so it cannot
                 // overwrite this each frame.
-                rigidbody.angularVelocity = -1f * rigidbody.transform.TransformDirection(new Vector3(0f, 0f - Input.acceleration.x, 0f));
+                rigidbody.angularVelocity = -1f * rigidbody.transform.TransformDirection(new Vector3(0f, -Input.acceleration.x, 0f));
 				steeringWheelMouse.scriptEnabled = false;
 			}
 			else
@@ -265,7 +262,7 @@ public class gUIlast : MonoBehaviour
 		}
 		else if (useAccelerometer)
 		{
-            rigidbody.angularVelocity = -1f * rigidbody.transform.TransformDirection(new Vector3(0f, 0f - Input.acceleration.x, 0f));
+            rigidbody.angularVelocity = -1f * rigidbody.transform.TransformDirection(new Vector3(0f, -Input.acceleration.x, 0f));
 			steeringWheelMouse.scriptEnabled = false;
 		}
 		else
@@ -308,16 +305,16 @@ public class gUIlast : MonoBehaviour
 				}
 				else
 				{
-					float speed2 = 30f;
-                    rigidbody.AddForceAtPosition(transform.rotation * Vector3.forward * speed2 * Time.deltaTime, transform.position - transform.rotation * new Vector3(0f, 3f, -1f));
+					float speed = 30f;
+                    rigidbody.AddForceAtPosition(transform.rotation * Vector3.forward * speed * Time.deltaTime, transform.position - transform.rotation * new Vector3(0f, 3f, -1f));
 				}
 			}
 		}
-		else if (currentVelocity != "Back" && !(transform.InverseTransformDirection(rigidbody.velocity).z <= currentSpeed))
+		else if (currentVelocity != "Back" && transform.InverseTransformDirection(rigidbody.velocity).z > currentSpeed)
 		{
 			rigidbody.isKinematic = false;
-			float speed3 = 20f;
-            rigidbody.AddForceAtPosition(transform.rotation * Vector3.back * speed3 * Time.deltaTime, transform.position - transform.rotation * new Vector3(0f, 3f, -1f));
+			float speed = 20f;
+            rigidbody.AddForceAtPosition(transform.rotation * Vector3.back * speed * Time.deltaTime, transform.position - transform.rotation * new Vector3(0f, 3f, -1f));
 		}
 		else if (currentVelocity == "Back")
 		{
@@ -332,22 +329,18 @@ public class gUIlast : MonoBehaviour
 		}
         Vector3 velocity = rigidbody.velocity;
         // Horizontal speed. At velocity (3, y, 4) this is 5.
-        float num = new Vector2(velocity.x, rigidbody.velocity.z).magnitude;
+        float horizontalSpeed = new Vector2(velocity.x, rigidbody.velocity.z).magnitude;
 		// Re-points the horizontal velocity along -forward with unchanged magnitude, so the hull
 		// never drifts sideways. With speed 5 and forward (0.6, 0, 0.8), the new velocity becomes
 		// (-3, y, -4).
 		if (currentVelocity != "Back")
 		{
-			float num2 = (0f - transform.forward.x) * num;
-			Vector3 velocity2 = rigidbody.velocity;
-			Vector3 vector2 = velocity2;
-			vector2.x = num2;
-			rigidbody.velocity = vector2;
-			float num3 = (0f - transform.forward.z) * num;
-			Vector3 velocity3 = rigidbody.velocity;
-			Vector3 vector6 = velocity3;
-			vector6.z = num3;
-			rigidbody.velocity = vector6;
+			velocity = rigidbody.velocity;
+			velocity.x = -transform.forward.x * horizontalSpeed;
+			rigidbody.velocity = velocity;
+			velocity = rigidbody.velocity;
+			velocity.z = -transform.forward.z * horizontalSpeed;
+			rigidbody.velocity = velocity;
 		}
 		if (isTurning())
 		{
@@ -357,29 +350,28 @@ public class gUIlast : MonoBehaviour
 
 	public virtual void disableDirectionArrow()
 	{
-		GameObject gameObject = null;
-		gameObject = GameObject.Find("ARROW_FOLLOW_DIRECTION");
-		gameObject.renderer.enabled = false;
+		GameObject arrowFollowDirection = GameObject.Find("ARROW_FOLLOW_DIRECTION");
+		arrowFollowDirection.renderer.enabled = false;
 	}
 
 	public virtual GameObject FindCamera()
 	{
-		GameObject gameObject = null;
+		GameObject cameraObject = null;
 		if (cameraView == "3PV")
 		{
-			gameObject = GameObject.FindWithTag("timone_camera_character");
+			cameraObject = GameObject.FindWithTag("timone_camera_character");
 		}
 		else
 		{
-			gameObject = GameObject.FindWithTag("camera_boat");
+			cameraObject = GameObject.FindWithTag("camera_boat");
 		}
 		// Falls back to the boat camera when the character camera is inactive and cannot be found
 		// by tag.
-		if (gameObject == null)
+		if (cameraObject == null)
 		{
-			gameObject = GameObject.FindWithTag("camera_boat");
+			cameraObject = GameObject.FindWithTag("camera_boat");
 		}
-		return gameObject;
+		return cameraObject;
 	}
 
 	public virtual void backTo3PV()
@@ -393,37 +385,27 @@ public class gUIlast : MonoBehaviour
 
 	public virtual void set3PView()
 	{
-		bool enabled = false;
-        GameObject lookAtAux = null;
-		GameObject gameObject = null;
-		ArrowFollowDirection arrowFollowDirection = null;
-		Material material = null;
-		bool enabled2 = false;
-		Material material2 = null;
-		bool enabled3 = false;
-		Vector3 localEulerAngles = default(Vector3);
-		bool enabled4 = false;
 		// The arrow, navigation display and cloche height are saved before the camera switch and
 		// written back afterwards, so the new view's HUD shows the same state.
 		if (FindCamera() != null)
 		{
-			gameObject = GameObject.Find("ARROW_FOLLOW_DIRECTION");
-			enabled = gameObject.renderer.enabled;
-			arrowFollowDirection = (ArrowFollowDirection)gameObject.GetComponent("ArrowFollowDirection");
+			GameObject arrowObject = GameObject.Find("ARROW_FOLLOW_DIRECTION");
+			bool arrowEnabled = arrowObject.renderer.enabled;
+			ArrowFollowDirection arrowFollowDirection = (ArrowFollowDirection)arrowObject.GetComponent("ArrowFollowDirection");
 			arrowFollowDirection.getArrowDestination();
-			lookAtAux = ArrowFollowDirection.lookAtAux;
-			material = FindCamera().transform.Find("INTERFACE_Baked/navigation_top").renderer.material;
-			enabled2 = FindCamera().transform.Find("INTERFACE_Baked/navigation_top").renderer.enabled;
-			material2 = FindCamera().transform.Find("INTERFACE_Baked/navigation_bottom").renderer.material;
-			enabled3 = FindCamera().transform.Find("INTERFACE_Baked/navigation_bottom").renderer.enabled;
-			localEulerAngles = FindCamera().transform.Find("INTERFACE_Baked/navigation_arrow").localEulerAngles;
-			enabled4 = FindCamera().transform.Find("INTERFACE_Baked/navigation_arrow").renderer.enabled;
-			Vector3 result = default(Vector3);
+			GameObject lookAtAux = ArrowFollowDirection.lookAtAux;
+			Material topMaterial = FindCamera().transform.Find("INTERFACE_Baked/navigation_top").renderer.material;
+			bool topEnabled = FindCamera().transform.Find("INTERFACE_Baked/navigation_top").renderer.enabled;
+			Material bottomMaterial = FindCamera().transform.Find("INTERFACE_Baked/navigation_bottom").renderer.material;
+			bool bottomEnabled = FindCamera().transform.Find("INTERFACE_Baked/navigation_bottom").renderer.enabled;
+			Vector3 navigationArrowAngles = FindCamera().transform.Find("INTERFACE_Baked/navigation_arrow").localEulerAngles;
+			bool navigationArrowEnabled = FindCamera().transform.Find("INTERFACE_Baked/navigation_arrow").renderer.enabled;
+			Vector3 clochePosition = default(Vector3);
 			cloche_1pv = GameObject.FindWithTag("boat_cloche");
             if (cloche_1pv != null)
-                result = cloche_1pv.transform.localPosition;
+                clochePosition = cloche_1pv.transform.localPosition;
             else
-                result.y = -0.415f;
+                clochePosition.y = -0.415f;
 			cameraBoat.active = false;
 			cameraCharacter.active = true;
 			boatTimone.active = true;
@@ -432,23 +414,22 @@ public class gUIlast : MonoBehaviour
 			// Looked up after the character camera is activated, because inactive objects cannot
 			// be found by tag.
 			cloche_3pv = GameObject.FindWithTag("cloche_camera");
-			float y = result.y;
 			Vector3 localPosition = cloche_3pv.transform.localPosition;
-			localPosition.y = y;
+			localPosition.y = clochePosition.y;
 			cloche_3pv.transform.localPosition = localPosition;
-			gameObject = GameObject.Find("ARROW_FOLLOW_DIRECTION");
-			gameObject.renderer.enabled = enabled;
-			arrowFollowDirection = (ArrowFollowDirection)gameObject.GetComponent("ArrowFollowDirection");
+			arrowObject = GameObject.Find("ARROW_FOLLOW_DIRECTION");
+			arrowObject.renderer.enabled = arrowEnabled;
+			arrowFollowDirection = (ArrowFollowDirection)arrowObject.GetComponent("ArrowFollowDirection");
 			ArrowFollowDirection.lookAtAux = lookAtAux;
 			arrowFollowDirection.updateArrowDestination();
 			// FindCamera now resolves to the view just activated, so the saved values go onto its
 			// HUD.
-			FindCamera().transform.Find("INTERFACE_Baked/navigation_top").renderer.material = material;
-			FindCamera().transform.Find("INTERFACE_Baked/navigation_top").renderer.enabled = enabled2;
-			FindCamera().transform.Find("INTERFACE_Baked/navigation_bottom").renderer.material = material2;
-			FindCamera().transform.Find("INTERFACE_Baked/navigation_bottom").renderer.enabled = enabled3;
-			FindCamera().transform.Find("INTERFACE_Baked/navigation_arrow").localEulerAngles = localEulerAngles;
-			FindCamera().transform.Find("INTERFACE_Baked/navigation_arrow").renderer.enabled = enabled4;
+			FindCamera().transform.Find("INTERFACE_Baked/navigation_top").renderer.material = topMaterial;
+			FindCamera().transform.Find("INTERFACE_Baked/navigation_top").renderer.enabled = topEnabled;
+			FindCamera().transform.Find("INTERFACE_Baked/navigation_bottom").renderer.material = bottomMaterial;
+			FindCamera().transform.Find("INTERFACE_Baked/navigation_bottom").renderer.enabled = bottomEnabled;
+			FindCamera().transform.Find("INTERFACE_Baked/navigation_arrow").localEulerAngles = navigationArrowAngles;
+			FindCamera().transform.Find("INTERFACE_Baked/navigation_arrow").renderer.enabled = navigationArrowEnabled;
 			buttonA = GameObject.Find("button_control_A");
 			buttonB = GameObject.Find("button_control_B");
             // Tilt mode hides the wheel graphic and shows button B; wheel mode does the reverse.
@@ -472,32 +453,21 @@ public class gUIlast : MonoBehaviour
 
 	public virtual void set1PView()
 	{
-		bool enabled = false;
-        GameObject lookAtAux = null;
-		GameObject gameObject = null;
-		ArrowFollowDirection arrowFollowDirection = null;
-		Material material = null;
-		bool enabled2 = false;
-		Material material2 = null;
-		bool enabled3 = false;
-		Vector3 localEulerAngles = default(Vector3);
-		bool enabled4 = false;
-		gameObject = GameObject.Find("ARROW_FOLLOW_DIRECTION");
-		enabled = gameObject.renderer.enabled;
-		arrowFollowDirection = (ArrowFollowDirection)gameObject.GetComponent("ArrowFollowDirection");
+		GameObject arrowObject = GameObject.Find("ARROW_FOLLOW_DIRECTION");
+		bool arrowEnabled = arrowObject.renderer.enabled;
+		ArrowFollowDirection arrowFollowDirection = (ArrowFollowDirection)arrowObject.GetComponent("ArrowFollowDirection");
 		arrowFollowDirection.getArrowDestination();
-		lookAtAux = ArrowFollowDirection.lookAtAux;
-		material = FindCamera().transform.Find("INTERFACE_Baked/navigation_top").renderer.material;
-		enabled2 = FindCamera().transform.Find("INTERFACE_Baked/navigation_top").renderer.enabled;
-		material2 = FindCamera().transform.Find("INTERFACE_Baked/navigation_bottom").renderer.material;
-		enabled3 = FindCamera().transform.Find("INTERFACE_Baked/navigation_bottom").renderer.enabled;
-		localEulerAngles = FindCamera().transform.Find("INTERFACE_Baked/navigation_arrow").localEulerAngles;
-		enabled4 = FindCamera().transform.Find("INTERFACE_Baked/navigation_arrow").renderer.enabled;
+		GameObject lookAtAux = ArrowFollowDirection.lookAtAux;
+		Material topMaterial = FindCamera().transform.Find("INTERFACE_Baked/navigation_top").renderer.material;
+		bool topEnabled = FindCamera().transform.Find("INTERFACE_Baked/navigation_top").renderer.enabled;
+		Material bottomMaterial = FindCamera().transform.Find("INTERFACE_Baked/navigation_bottom").renderer.material;
+		bool bottomEnabled = FindCamera().transform.Find("INTERFACE_Baked/navigation_bottom").renderer.enabled;
+		Vector3 navigationArrowAngles = FindCamera().transform.Find("INTERFACE_Baked/navigation_arrow").localEulerAngles;
+		bool navigationArrowEnabled = FindCamera().transform.Find("INTERFACE_Baked/navigation_arrow").renderer.enabled;
 		// Read before the character camera is deactivated, while the object can still be found.
 		cloche_3pv = GameObject.FindWithTag("cloche_camera");
-		Vector3 localPosition = cloche_3pv.transform.localPosition;
+		Vector3 clochePosition = cloche_3pv.transform.localPosition;
 		cameraCollision.move = false;
-		Vector3 vector = transform.InverseTransformDirection(transform.rigidbody.angularVelocity);
 		cameraCharacter.active = false;
 		boatTimone.active = false;
 		boatCaptain.active = false;
@@ -505,21 +475,20 @@ public class gUIlast : MonoBehaviour
 		cameraView = "1PV";
 		// Looked up only after cameraBoat is activated, so the tag search can find it.
 		cloche_1pv = GameObject.FindWithTag("boat_cloche");
-		float y = localPosition.y;
-		Vector3 localPosition2 = cloche_1pv.transform.localPosition;
-		localPosition2.y = y;
-		cloche_1pv.transform.localPosition = localPosition2;
-		gameObject = GameObject.Find("ARROW_FOLLOW_DIRECTION");
-		gameObject.renderer.enabled = enabled;
-		arrowFollowDirection = (ArrowFollowDirection)gameObject.GetComponent("ArrowFollowDirection");
+		Vector3 localPosition = cloche_1pv.transform.localPosition;
+		localPosition.y = clochePosition.y;
+		cloche_1pv.transform.localPosition = localPosition;
+		arrowObject = GameObject.Find("ARROW_FOLLOW_DIRECTION");
+		arrowObject.renderer.enabled = arrowEnabled;
+		arrowFollowDirection = (ArrowFollowDirection)arrowObject.GetComponent("ArrowFollowDirection");
 		ArrowFollowDirection.lookAtAux = lookAtAux;
 		arrowFollowDirection.updateArrowDestination();
-		FindCamera().transform.Find("INTERFACE_Baked/navigation_top").renderer.material = material;
-		FindCamera().transform.Find("INTERFACE_Baked/navigation_top").renderer.enabled = enabled2;
-		FindCamera().transform.Find("INTERFACE_Baked/navigation_bottom").renderer.material = material2;
-		FindCamera().transform.Find("INTERFACE_Baked/navigation_bottom").renderer.enabled = enabled3;
-		FindCamera().transform.Find("INTERFACE_Baked/navigation_arrow").localEulerAngles = localEulerAngles;
-		FindCamera().transform.Find("INTERFACE_Baked/navigation_arrow").renderer.enabled = enabled4;
+		FindCamera().transform.Find("INTERFACE_Baked/navigation_top").renderer.material = topMaterial;
+		FindCamera().transform.Find("INTERFACE_Baked/navigation_top").renderer.enabled = topEnabled;
+		FindCamera().transform.Find("INTERFACE_Baked/navigation_bottom").renderer.material = bottomMaterial;
+		FindCamera().transform.Find("INTERFACE_Baked/navigation_bottom").renderer.enabled = bottomEnabled;
+		FindCamera().transform.Find("INTERFACE_Baked/navigation_arrow").localEulerAngles = navigationArrowAngles;
+		FindCamera().transform.Find("INTERFACE_Baked/navigation_arrow").renderer.enabled = navigationArrowEnabled;
 		buttonA = GameObject.Find("button_control_A");
 		buttonB = GameObject.Find("button_control_B");
 		if (useAccelerometer)
