@@ -51,20 +51,17 @@ public class FireColliderTrigger : MonoBehaviour
 	/// </summary>
 	public virtual void disableNavigationInfo(string tag)
 	{
-		GameObject[] array = GameObject.FindGameObjectsWithTag(tag);
-		GameObject gameObject = null;
-		int i = 0;
-		GameObject[] array2 = array;
-		for (int num = array2.Length; i < num; i++)
+		GameObject[] navigationObjects = GameObject.FindGameObjectsWithTag(tag);
+		for (int i = 0; i < navigationObjects.Length; i++)
 		{
 			// This check repeats the tag filter that FindGameObjectsWithTag already applied.
-			if (array2[i].tag == tag)
+			if (navigationObjects[i].tag == tag)
 			{
-				array2[i].renderer.enabled = false;
+				navigationObjects[i].renderer.enabled = false;
 			}
 		}
-		gameObject = GameObject.Find("ARROW_FOLLOW_DIRECTION");
-		gameObject.renderer.enabled = false;
+		GameObject arrowFollowDirection = GameObject.Find("ARROW_FOLLOW_DIRECTION");
+		arrowFollowDirection.renderer.enabled = false;
 	}
 
 	/// <summary>
@@ -73,7 +70,6 @@ public class FireColliderTrigger : MonoBehaviour
 	/// </summary>
 	public virtual void OnParticleCollision(GameObject other)
 	{
-		Transform transform = null;
 		if (!fireOuterCore.particleEmitter.emit)
 		{
 			return;
@@ -104,8 +100,8 @@ public class FireColliderTrigger : MonoBehaviour
 		fireSmoke.particleEmitter.emit = false;
 		MainGameLogic.thereIsFire = false;
 		disableNavigationInfo("navigation_info");
-		transform = FindCamera().transform.Find("interface_cannon/button cannon open group/button cannon open");
-		transform.renderer.material = scriptMainGameLogic.getMaterial("CANNON");
+		Transform cannonOpenButton = FindCamera().transform.Find("interface_cannon/button cannon open group/button cannon open");
+		cannonOpenButton.renderer.material = scriptMainGameLogic.getMaterial("CANNON");
 		// The fire buttons of both views are shown again, whichever view is active.
 		if (fireShootButton3PVA != null)
 		{

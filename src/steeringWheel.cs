@@ -44,10 +44,10 @@ public class steeringWheel : MonoBehaviour
 		wheelBeingHeld = false;
 		// Horizontally centred; the top sits half a wheel above the screen bottom, so only the
 		// upper half shows. Coordinates are GUI space, with y measured downward.
-		wheelPosition = new UnityEngine.Rect(Screen.width / 2 - wheelSize / 2f, (float)Screen.height - wheelSize / 2f, wheelSize, wheelSize);
+		wheelPosition = new Rect(Screen.width / 2 - wheelSize / 2f, Screen.height - wheelSize / 2f, wheelSize, wheelSize);
 		// The centre is converted back to touch space, with y measured upward, so it can be
 		// compared directly with touch positions.
-		wheelCenter = new UnityEngine.Vector2(wheelPosition.x + wheelPosition.width * 0.5f, (float)Screen.height - wheelPosition.y - wheelPosition.height * 0.5f);
+		wheelCenter = new Vector2(wheelPosition.x + wheelPosition.width * 0.5f, Screen.height - wheelPosition.y - wheelPosition.height * 0.5f);
 		wheelAngle = 0f;
 	}
 
@@ -65,14 +65,13 @@ public class steeringWheel : MonoBehaviour
                 captainBoat.transform.rigidbody.angularVelocity = -1f * captainBoat.rigidbody.transform.TransformDirection(new Vector3(0f, wheelAngle * 0.0075f, 0f));
 			if (wheelBeingHeld)
 			{
-				Vector2 vector = default(Vector2);
-				Touch[] touches = Input.touches;
-				foreach (Touch val in touches)
+				Vector2 touchPosition = default(Vector2);
+				foreach (Touch touch in Input.touches)
 				{
-					if (val.fingerId == touchId)
+					if (touch.fingerId == touchId)
 					{
-						vector = val.position;
-						if (val.phase == UnityEngine.TouchPhase.Ended || val.phase == UnityEngine.TouchPhase.Canceled)
+						touchPosition = touch.position;
+						if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 						{
 							wheelBeingHeld = false;
 						}
@@ -80,65 +79,64 @@ public class steeringWheel : MonoBehaviour
 				}
 				// Vector2.Angle is unsigned, 0..180 from straight up, so the side of the centre
 				// decides the turn direction.
-				float num = Vector2.Angle(Vector2.up, vector - wheelCenter);
+				float wheelNewAngle = Vector2.Angle(Vector2.up, touchPosition - wheelCenter);
 				// Touches within 20 pixels of the centre are ignored, where the angle changes
 				// wildly.
-				if (!(Vector2.Distance(vector, wheelCenter) <= 20f))
+				if (Vector2.Distance(touchPosition, wheelCenter) > 20f)
 				{
-					if (vector.x > wheelCenter.x)
+					if (touchPosition.x > wheelCenter.x)
 					{
-						wheelAngle -= num - wheelTempAngle;
+						wheelAngle -= wheelNewAngle - wheelTempAngle;
 					}
 					else
 					{
-						wheelAngle += num - wheelTempAngle;
+						wheelAngle += wheelNewAngle - wheelTempAngle;
 					}
 				}
-				if (!(wheelAngle <= maximumAngle))
+				if (wheelAngle > maximumAngle)
 				{
 					wheelAngle = maximumAngle;
 				}
-				else if (!(wheelAngle >= 0f - maximumAngle))
+				else if (wheelAngle < -maximumAngle)
 				{
-					wheelAngle = 0f - maximumAngle;
+					wheelAngle = -maximumAngle;
 				}
 				// Stored so the next frame applies only the change in angle, letting the wheel
 				// wind past one turn up to the clamp.
-				wheelTempAngle = num;
+				wheelTempAngle = wheelNewAngle;
 			}
 			else
 			{
-				Touch[] touches2 = Input.touches;
-				foreach (Touch val2 in touches2)
+				foreach (Touch touch in Input.touches)
 				{
-					if (val2.phase != UnityEngine.TouchPhase.Began)
+					if (touch.phase != TouchPhase.Began)
 					{
 						continue;
 					}
 					// The touch y is flipped into GUI space to test against wheelPosition.
-					if (wheelPosition.Contains(new Vector2(val2.position.x, (float)Screen.height - val2.position.y)))
+					if (wheelPosition.Contains(new Vector2(touch.position.x, Screen.height - touch.position.y)))
 					{
 						wheelBeingHeld = true;
-						wheelTempAngle = Vector2.Angle(Vector2.up, val2.position - wheelCenter);
-						touchId = val2.fingerId;
+						wheelTempAngle = Vector2.Angle(Vector2.up, touch.position - wheelCenter);
+						touchId = touch.fingerId;
 					}
 				}
 				if (!Mathf.Approximately(0f, wheelAngle))
 				{
-					float num2 = wheelFreeSpeed * Time.deltaTime;
+					float angularAmount = wheelFreeSpeed * Time.deltaTime;
 					// Snaps to zero when one frame's return step would overshoot, so the wheel
 					// never oscillates around centre.
-					if (!(Mathf.Abs(num2) <= Mathf.Abs(wheelAngle)))
+					if (Mathf.Abs(angularAmount) > Mathf.Abs(wheelAngle))
 					{
 						wheelAngle = 0f;
 					}
-					else if (!(wheelAngle <= 0f))
+					else if (wheelAngle > 0f)
 					{
-						wheelAngle -= num2;
+						wheelAngle -= angularAmount;
 					}
 					else
 					{
-						wheelAngle += num2;
+						wheelAngle += angularAmount;
 					}
 				}
 			}
