@@ -30,22 +30,22 @@ public class LookAtBoat : MonoBehaviour
 	}
 	public virtual GameObject FindCamera()
 	{
-		GameObject gameObject = null;
+		GameObject cameraObject = null;
 		// Uses the character camera in 3PV view or when no GUI script exists, otherwise the boat
 		// camera. Either way it falls back to camera_boat if nothing is found.
 		if (this.scriptGUI == null || gUIlast.cameraView == "3PV")
 		{
-			gameObject = GameObject.FindWithTag("timone_camera_character");
+			cameraObject = GameObject.FindWithTag("timone_camera_character");
 		}
 		else
 		{
-			gameObject = GameObject.FindWithTag("camera_boat");
+			cameraObject = GameObject.FindWithTag("camera_boat");
 		}
-		if (gameObject == null)
+		if (cameraObject == null)
 		{
-			gameObject = GameObject.FindWithTag("camera_boat");
+			cameraObject = GameObject.FindWithTag("camera_boat");
 		}
-		return gameObject;
+		return cameraObject;
 	}
 	public virtual void Update()
 	{

@@ -15,22 +15,22 @@ public class LookAtCamera : MonoBehaviour
 	}
 	public virtual Camera FindCamera()
 	{
-		GameObject gameObject = null;
+		GameObject cameraObject = null;
 		if (this.scriptGUI == null || gUIlast.cameraView == "3PV")
 		{
-			gameObject = GameObject.FindWithTag("timone_camera_character");
+			cameraObject = GameObject.FindWithTag("timone_camera_character");
 		}
 		else
 		{
-			gameObject = GameObject.FindWithTag("camera_boat");
+			cameraObject = GameObject.FindWithTag("camera_boat");
 		}
-		if (gameObject == null)
+		if (cameraObject == null)
 		{
-			gameObject = GameObject.FindWithTag("camera_boat");
+			cameraObject = GameObject.FindWithTag("camera_boat");
 		}
 		// Returns null when neither tagged camera exists. Update then skips turning toward it that
 		// frame.
-		return (!(gameObject != null)) ? null : gameObject.camera;
+		return (!(cameraObject != null)) ? null : cameraObject.camera;
 	}
 	public virtual void Update()
 	{

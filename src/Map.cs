@@ -66,20 +66,20 @@ public class Map : MonoBehaviour
 	}
 	public virtual GameObject FindCamera()
 	{
-		GameObject gameObject = null;
+		GameObject cameraObject = null;
 		if (this.scriptGUIlast == null || gUIlast.cameraView == "3PV")
 		{
-			gameObject = GameObject.FindWithTag("timone_camera_character");
+			cameraObject = GameObject.FindWithTag("timone_camera_character");
 		}
 		else
 		{
-			gameObject = GameObject.FindWithTag("camera_boat");
+			cameraObject = GameObject.FindWithTag("camera_boat");
 		}
-		if (gameObject == null)
+		if (cameraObject == null)
 		{
-			gameObject = GameObject.FindWithTag("camera_boat");
+			cameraObject = GameObject.FindWithTag("camera_boat");
 		}
-		return gameObject;
+		return cameraObject;
 	}
 	public virtual void Main()
 	{

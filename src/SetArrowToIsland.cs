@@ -21,13 +21,11 @@ public class SetArrowToIsland : MonoBehaviour
 	public virtual GameObject getChildren(string tag)
 	{
 		Component[] transforms = transform.parent.transform.GetComponentsInChildren(typeof(Transform));
-		Component[] array = transforms;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < transforms.Length; i++)
 		{
-			if (array[i].tag == tag)
+			if (transforms[i].tag == tag)
 			{
-				GameObject result = array[i].gameObject;
-				return result;
+				return transforms[i].gameObject;
 			}
 		}
 		return null;
@@ -40,13 +38,11 @@ public class SetArrowToIsland : MonoBehaviour
 	public virtual GameObject isBoatChildren(string tag)
 	{
 		Component[] transforms = captainPato.transform.GetComponentsInChildren(typeof(Transform));
-		Component[] array = transforms;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < transforms.Length; i++)
 		{
-			if (array[i].tag == tag)
+			if (transforms[i].tag == tag)
 			{
-				GameObject result = array[i].gameObject;
-				return result;
+				return transforms[i].gameObject;
 			}
 		}
 		return null;
@@ -55,13 +51,11 @@ public class SetArrowToIsland : MonoBehaviour
 	public virtual GameObject isIslandChildren(string tag)
 	{
 		Component[] transforms = transform.parent.transform.GetComponentsInChildren(typeof(Transform));
-		Component[] array = transforms;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < transforms.Length; i++)
 		{
-			if (array[i].tag == tag)
+			if (transforms[i].tag == tag)
 			{
-				GameObject result = array[i].gameObject;
-				return result;
+				return transforms[i].gameObject;
 			}
 		}
 		return null;
@@ -83,7 +77,6 @@ public class SetArrowToIsland : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider collider)
 	{
-		GameObject gameObject = null;
 		// The boat's colliders are children of the CaptainBoat object, so the tag is checked on
 		// the parent.
 		if (collider != null && collider.transform.parent != null && collider.transform.parent.gameObject.tag == "CaptainBoat")
@@ -97,8 +90,8 @@ public class SetArrowToIsland : MonoBehaviour
 			// and this island is the destination.
 			if (!MainGameLogic.thereIsFire && ((isBoatChildren("character") == null && getChildren("character") != null) || (isBoatChildren("character") != null && MainGameLogic.islandDestination == transform.parent.name)))
 			{
-				gameObject = GameObject.Find("ARROW_FOLLOW_DIRECTION");
-				scriptArrowFollowDirection = (ArrowFollowDirection)gameObject.GetComponent("ArrowFollowDirection");
+				GameObject arrowFollowDirection = GameObject.Find("ARROW_FOLLOW_DIRECTION");
+				scriptArrowFollowDirection = (ArrowFollowDirection)arrowFollowDirection.GetComponent("ArrowFollowDirection");
 				// This island is aimed at a child named islandCenter rather than at the group
 				// root; the child must exist or Find returns null and this throws.
 				if (transform.parent.name == "ISLA CARRIBE group")
@@ -115,7 +108,6 @@ public class SetArrowToIsland : MonoBehaviour
 
 	public virtual void OnTriggerStay(Collider collider)
 	{
-		GameObject gameObject = null;
 		if (collider != null && collider.transform.parent != null && collider.transform.parent.gameObject.tag == "CaptainBoat" && isIslandChildren("character") != null)
 		{
 		}
@@ -123,22 +115,22 @@ public class SetArrowToIsland : MonoBehaviour
 
 	public virtual GameObject FindCamera()
 	{
-		GameObject gameObject = null;
+		GameObject cameraObject = null;
 		// Without a gUIlast on this object, the third-person camera is always tried first.
 		if (scriptGUI == null || gUIlast.cameraView == "3PV")
 		{
-			gameObject = GameObject.FindWithTag("timone_camera_character");
+			cameraObject = GameObject.FindWithTag("timone_camera_character");
 		}
 		else
 		{
-			gameObject = GameObject.FindWithTag("camera_boat");
+			cameraObject = GameObject.FindWithTag("camera_boat");
 		}
 		// If that tag is missing, falls back to the boat camera; the result can still be null.
-		if (gameObject == null)
+		if (cameraObject == null)
 		{
-			gameObject = GameObject.FindWithTag("camera_boat");
+			cameraObject = GameObject.FindWithTag("camera_boat");
 		}
-		return gameObject;
+		return cameraObject;
 	}
 
 	public virtual void Main()

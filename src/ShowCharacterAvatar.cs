@@ -31,13 +31,11 @@ public class ShowCharacterAvatar : MonoBehaviour
 	public virtual GameObject getChildrenPato(string tag)
 	{
 		Component[] transforms = captainPato.transform.GetComponentsInChildren(typeof(Transform));
-		Component[] array = transforms;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < transforms.Length; i++)
 		{
-			if (array[i].tag == tag)
+			if (transforms[i].tag == tag)
 			{
-				GameObject result = array[i].gameObject;
-				return result;
+				return transforms[i].gameObject;
 			}
 		}
 		return null;
@@ -46,24 +44,24 @@ public class ShowCharacterAvatar : MonoBehaviour
 	public virtual void setCharacterAvatar(GameObject character)
 	{
 		// The island is chosen by the exact name of the trigger's parent.
-		string text = transform.parent.gameObject.name;
-		if (text == "VOLCANO 1")
+		string islandName = transform.parent.gameObject.name;
+		if (islandName == "VOLCANO 1")
 		{
 			characterAvatar = MainGameLogic.characterAvatarVolcano1;
 		}
-		else if (text == "SKULL")
+		else if (islandName == "SKULL")
 		{
 			characterAvatar = MainGameLogic.characterAvatarSkull;
 		}
-		else if (text == "OCTOPUS")
+		else if (islandName == "OCTOPUS")
 		{
 			characterAvatar = MainGameLogic.characterAvatarOctopus;
 		}
-		else if (text == "ICELAND")
+		else if (islandName == "ICELAND")
 		{
 			characterAvatar = MainGameLogic.characterAvatarIceland;
 		}
-		else if (text == "ISLA CARRIBE group")
+		else if (islandName == "ISLA CARRIBE group")
 		{
 			characterAvatar = MainGameLogic.characterAvatarCaribe;
 		}
@@ -71,17 +69,17 @@ public class ShowCharacterAvatar : MonoBehaviour
 		// The avatar prefab must have children named disk and Cylinder.
 		Transform disk = characterAvatar.transform.Find("disk");
 		characterAvatar.transform.Find("Cylinder").renderer.enabled = true;
-		string text2 = character.name;
+		string characterName = character.name;
 		// Only BEAR, BUNNY and LION change the disk material; other names keep the existing one.
-		if (text2 == "BEAR")
+		if (characterName == "BEAR")
 		{
 			disk.renderer.material = MainGameLogic.materialBearStatic;
 		}
-		else if (text2 == "BUNNY")
+		else if (characterName == "BUNNY")
 		{
 			disk.renderer.material = MainGameLogic.materialBunnyStatic;
 		}
-		else if (text2 == "LION")
+		else if (characterName == "LION")
 		{
 			disk.renderer.material = MainGameLogic.materialLionStatic;
 		}
@@ -90,13 +88,11 @@ public class ShowCharacterAvatar : MonoBehaviour
 	public virtual GameObject getChildren(string tag)
 	{
 		Component[] transforms = transform.parent.GetComponentsInChildren(typeof(Transform));
-		Component[] array = transforms;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < transforms.Length; i++)
 		{
-			if (array[i].tag == tag)
+			if (transforms[i].tag == tag)
 			{
-				GameObject result = array[i].gameObject;
-				return result;
+				return transforms[i].gameObject;
 			}
 		}
 		return null;

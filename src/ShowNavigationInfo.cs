@@ -15,13 +15,11 @@ public class ShowNavigationInfo : MonoBehaviour
 	public virtual GameObject getChildrenPato(string tag)
 	{
 		Component[] transforms = captainPato.transform.GetComponentsInChildren(typeof(Transform));
-		Component[] array = transforms;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < transforms.Length; i++)
 		{
-			if (array[i].tag == tag)
+			if (transforms[i].tag == tag)
 			{
-				GameObject result = array[i].gameObject;
-				return result;
+				return transforms[i].gameObject;
 			}
 		}
 		return null;
@@ -30,13 +28,11 @@ public class ShowNavigationInfo : MonoBehaviour
 	public virtual GameObject getChildren(string tag)
 	{
 		Component[] transforms = transform.parent.GetComponentsInChildren(typeof(Transform));
-		Component[] array = transforms;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < transforms.Length; i++)
 		{
-			if (array[i].tag == tag)
+			if (transforms[i].tag == tag)
 			{
-				GameObject result = array[i].gameObject;
-				return result;
+				return transforms[i].gameObject;
 			}
 		}
 		return null;
@@ -44,18 +40,18 @@ public class ShowNavigationInfo : MonoBehaviour
 
 	public virtual void setNavigationInfo()
 	{
-		GameObject gameObject = null;
+		GameObject cameraObject = null;
 		Transform navigationTop = null;
 		Transform navigationArrow = null;
 		Transform navigationBottom = null;
 		Transform arrowFollowDirection = null;
 		// The interface must sit under the active camera at INTERFACE_Baked; any missing child
 		// makes this throw.
-		gameObject = FindCamera();
-		navigationTop = gameObject.transform.Find("INTERFACE_Baked/navigation_top");
-		navigationBottom = gameObject.transform.Find("INTERFACE_Baked/navigation_bottom");
-		navigationArrow = gameObject.transform.Find("INTERFACE_Baked/navigation_arrow");
-		arrowFollowDirection = gameObject.transform.Find("INTERFACE_Baked/ARROW_FOLLOW_DIRECTION");
+		cameraObject = FindCamera();
+		navigationTop = cameraObject.transform.Find("INTERFACE_Baked/navigation_top");
+		navigationBottom = cameraObject.transform.Find("INTERFACE_Baked/navigation_bottom");
+		navigationArrow = cameraObject.transform.Find("INTERFACE_Baked/navigation_arrow");
+		arrowFollowDirection = cameraObject.transform.Find("INTERFACE_Baked/ARROW_FOLLOW_DIRECTION");
 		// Filled in only when the boat is empty: the bottom shows the island, the top shows the
 		// waiting character.
 		if (getChildrenPato("character") == null)
@@ -76,38 +72,36 @@ public class ShowNavigationInfo : MonoBehaviour
 	{
 		// The tag check repeats the search's own filter. Every tagged object needs a Renderer, or
 		// this throws.
-		GameObject[] array = GameObject.FindGameObjectsWithTag(tag);
-		GameObject[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		GameObject[] navigationObjects = GameObject.FindGameObjectsWithTag(tag);
+		for (int i = 0; i < navigationObjects.Length; i++)
 		{
-			if (array2[i].tag == tag)
+			if (navigationObjects[i].tag == tag)
 			{
-				array2[i].renderer.enabled = true;
+				navigationObjects[i].renderer.enabled = true;
 			}
 		}
 		// Find returns only active objects, so an inactive arrow is left as it is.
-		GameObject gameObject = GameObject.Find("ARROW_FOLLOW_DIRECTION");
-		if (gameObject != null)
+		GameObject arrowFollowDirection = GameObject.Find("ARROW_FOLLOW_DIRECTION");
+		if (arrowFollowDirection != null)
 		{
-			gameObject.renderer.enabled = true;
+			arrowFollowDirection.renderer.enabled = true;
 		}
 	}
 
 	public virtual void disableNavigationInfo(string tag)
 	{
-		GameObject[] array = GameObject.FindGameObjectsWithTag(tag);
-		GameObject[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		GameObject[] navigationObjects = GameObject.FindGameObjectsWithTag(tag);
+		for (int i = 0; i < navigationObjects.Length; i++)
 		{
-			if (array2[i].tag == tag)
+			if (navigationObjects[i].tag == tag)
 			{
-				array2[i].renderer.enabled = false;
+				navigationObjects[i].renderer.enabled = false;
 			}
 		}
-		GameObject gameObject = GameObject.Find("ARROW_FOLLOW_DIRECTION");
-		if (gameObject != null)
+		GameObject arrowFollowDirection = GameObject.Find("ARROW_FOLLOW_DIRECTION");
+		if (arrowFollowDirection != null)
 		{
-			gameObject.renderer.enabled = false;
+			arrowFollowDirection.renderer.enabled = false;
 		}
 	}
 
@@ -143,20 +137,20 @@ public class ShowNavigationInfo : MonoBehaviour
 
 	public virtual GameObject FindCamera()
 	{
-		GameObject gameObject = null;
+		GameObject cameraObject = null;
 		if (scriptGUI == null || gUIlast.cameraView == "3PV")
 		{
-			gameObject = GameObject.FindWithTag("timone_camera_character");
+			cameraObject = GameObject.FindWithTag("timone_camera_character");
 		}
 		else
 		{
-			gameObject = GameObject.FindWithTag("camera_boat");
+			cameraObject = GameObject.FindWithTag("camera_boat");
 		}
-		if (gameObject == null)
+		if (cameraObject == null)
 		{
-			gameObject = GameObject.FindWithTag("camera_boat");
+			cameraObject = GameObject.FindWithTag("camera_boat");
 		}
-		return gameObject;
+		return cameraObject;
 	}
 
 	public virtual void Main()

@@ -57,15 +57,15 @@ public class mapTextureResize : MonoBehaviour
 
 	public virtual GameObject FindCamera()
 	{
-		GameObject gameObject = null;
+		GameObject cameraObject = null;
 		// Uses the character camera in 3PV or when there is no gUIlast, and otherwise the boat
 		// camera. The boat camera is also the fallback when the chosen tag is missing.
-		gameObject = ((scriptGUIlast == null || gUIlast.cameraView == "3PV") ? GameObject.FindWithTag("timone_camera_character") : GameObject.FindWithTag("camera_boat"));
-		if (gameObject == null)
+		cameraObject = ((scriptGUIlast == null || gUIlast.cameraView == "3PV") ? GameObject.FindWithTag("timone_camera_character") : GameObject.FindWithTag("camera_boat"));
+		if (cameraObject == null)
 		{
-			gameObject = GameObject.FindWithTag("camera_boat");
+			cameraObject = GameObject.FindWithTag("camera_boat");
 		}
-		return gameObject;
+		return cameraObject;
 	}
 
 	public virtual void Main()
