@@ -23,8 +23,8 @@ public class BallContactTrigger : MonoBehaviour {
 			// tagged ball missing either one throws here.
 			scriptFloater = ((FloaterJs)(collider.GetComponent("FloaterJs")));
 			scriptGrower = ((CannonBallGrower)(collider.GetComponent("CannonBallGrower")));
-			if(((CannonBallGrower)scriptGrower).amIOut)
-				((FloaterJs)scriptFloater).enabled = true;
+			if(scriptGrower.amIOut)
+				scriptFloater.enabled = true;
 		}
 	}
 

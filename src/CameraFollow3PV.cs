@@ -37,7 +37,7 @@ public class CameraFollow3PV : MonoBehaviour {
 	/// call fails with a null reference.
 	/// </summary>
 	public virtual void  Start (){
-		lookAtVector = new Vector3((float)0,(float)lookAtHeight,(float)0);
+		lookAtVector = new Vector3(0,lookAtHeight,0);
 		scriptOrbitCameraMouse = ((OrbitCameraMouse)GetComponent("OrbitCameraMouse"));
 		
 		wantedHeight = target.position.y + height;
@@ -74,7 +74,7 @@ public class CameraFollow3PV : MonoBehaviour {
 					// The distance grows with speed: distance 20, speed 10 and multiplier 0.5 aim
 					// for 25, reached over about distanceSnapTime.
 					usedDistance = Mathf.SmoothDamp(usedDistance, distance + parentRigidbody.velocity.magnitude * distanceMultiplier, ref zVelocity, distanceSnapTime);
-					wantedPosition += (Quaternion.Euler(0,currentRotationAngle,0) * new Vector3((float)0,(float)0,(- usedDistance)));
+					wantedPosition += (Quaternion.Euler(0,currentRotationAngle,0) * new Vector3(0,0,(- usedDistance)));
 					// The collider helpers are moved to the target spot first, so their trigger
 					// state decides whether the camera may follow.
 					cameraObjectCollider.transform.position = wantedPosition;

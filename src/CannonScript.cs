@@ -72,7 +72,7 @@ public class CannonScript : MonoBehaviour {
 		
 		// One index picks both the ball texture and the matching bag texture, so they always
 		// belong to the same set.
-		int randomItemBall = (int)Random.Range(0,22);
+		int randomItemBall = Random.Range(0,22);
 		Texture2D ballTex = Resources.Load("cannon_munitions/balls/ball_" + randomItemBall,typeof (Texture2D)) as Texture2D;
 		cannonBall.renderer.material.mainTexture = ballTex;
 		
@@ -298,11 +298,11 @@ public class CannonScript : MonoBehaviour {
 	public void destroyCannonBallClones()
 	{
 		GameObject[] cannonBallClones = GameObject.FindGameObjectsWithTag("CannonBall");
-		foreach (GameObject ua in cannonBallClones) {
+		foreach (GameObject ball in cannonBallClones) {
 			// The template ball keeps its exact name; clones get a different name, so they are the
 			// ones destroyed.
-			if(ua.name != "CannonBall")
-				Destroy(ua);
+			if(ball.name != "CannonBall")
+				Destroy(ball);
 		}
 		
 	}

@@ -15,7 +15,7 @@ public class FishBoatVelocity : MonoBehaviour
 	{
 		// Makes the fish follow the boat's velocity each frame, so it keeps pace with the moving
 		// boat.
-		if ((bool)rigidbody)
+		if (rigidbody)
 		{
 			rigidbody.velocity = captainBoat.rigidbody.velocity;
 		}

@@ -24,7 +24,7 @@ public class FishCollision : MonoBehaviour
 			// Circles at 40 degrees per second. The fish is removed once its parent's z angle
 			// falls strictly between 250 and 269.
 			transform.parent.transform.RotateAround(transform.TransformPoint(new Vector3(0, -10, 0)), transform.TransformDirection(new Vector3(0, 0, 1)), Time.deltaTime * 40);
-			if (!(transform.parent.transform.localEulerAngles.z >= 269) && !(transform.parent.transform.localEulerAngles.z <= 250))
+			if (transform.parent.transform.localEulerAngles.z < 269 && transform.parent.transform.localEulerAngles.z > 250)
 			{
 				UnityEngine.Object.Destroy(transform.parent.gameObject);
 			}

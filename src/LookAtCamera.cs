@@ -30,7 +30,7 @@ public class LookAtCamera : MonoBehaviour
 		}
 		// Returns null when neither tagged camera exists. Update then skips turning toward it that
 		// frame.
-		return (!(cameraObject != null)) ? null : cameraObject.camera;
+		return (cameraObject == null) ? null : cameraObject.camera;
 	}
 	public virtual void Update()
 	{

@@ -62,9 +62,9 @@ public class MainGameLogic : MonoBehaviour {
 	public virtual GameObject getChildrenPato(string tag) {
 		// Includes the root transform itself and returns the first match in hierarchy order.
 		Component[] all = captainPato.transform.GetComponentsInChildren(typeof(Transform));
-		foreach (Transform ua in all) {
-			if (ua.tag == tag) 
-				return ua.gameObject;
+		foreach (Transform child in all) {
+			if (child.tag == tag) 
+				return child.gameObject;
 		}
 		return null;
 	}
@@ -177,8 +177,8 @@ public class MainGameLogic : MonoBehaviour {
 		// GetComponentsInChildren includes the island's own transform and skips inactive children,
 		// so hidden characters do not count.
 		Component[] all = island.transform.GetComponentsInChildren(typeof(Transform));
-		foreach (Transform ua in all) {
-			if (ua.tag == "character") {
+		foreach (Transform child in all) {
+			if (child.tag == "character") {
 				return true;
 			}
 		}
@@ -230,15 +230,15 @@ public class MainGameLogic : MonoBehaviour {
 		Transform big_fire = null;
 		
 		// Picks the index of the fire to light, matched by counting through allFireObjects.
-		int ff = UnityEngine.Random.Range(0, allFireObjects.Length);
-		int ii = 0;
+		int fireIndex = UnityEngine.Random.Range(0, allFireObjects.Length);
+		int index = 0;
 		
 		// A fire starts only when fires are allowed, none is burning, and nothing is on board.
 		// Otherwise this call only reschedules.
 		if ( !noFire && !thereIsFire ) {
 			if (onBoardCharacter == null || onBoardCharacter == string.Empty) {
 				foreach (GameObject f in allFireObjects) {
-					if (ii == ff) {
+					if (index == fireIndex) {
 						Debug.Log("Random Fire: " + f.name);
 						thereIsFire = true;
 						
@@ -255,7 +255,7 @@ public class MainGameLogic : MonoBehaviour {
 						setNavigationInfoFire(f.name);
 						break;
 					}
-					ii ++;
+					index ++;
 				}
 			}
 		}

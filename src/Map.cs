@@ -48,20 +48,20 @@ public class Map : MonoBehaviour
 		GUI.backgroundColor = Color.clear;
 		// Shows the map button while the player camera renders and the off button while the map
 		// camera renders; each swaps which camera is enabled.
-		if (this.FindCamera() && this.FindCamera().active && ((Camera)this.FindCamera().camera).enabled)
+		if (this.FindCamera() && this.FindCamera().active && this.FindCamera().camera.enabled)
 		{
 			// The button is anchored 110 px from the bottom-right corner and is 120 px square, so
 			// it overhangs the edge by 10 px.
-			if (GUI.Button(new Rect((float)(Screen.width - this.btnOffset), (float)(Screen.height - this.btnOffset), (float)this.btnWidth, (float)this.btnWidth), this.btnTexture))
+			if (GUI.Button(new Rect(Screen.width - this.btnOffset, Screen.height - this.btnOffset, this.btnWidth, this.btnWidth), this.btnTexture))
 			{
-				((Camera)this.FindCamera().camera).enabled = false;
-				((Camera)this.gameObject.camera).enabled = true;
+				this.FindCamera().camera.enabled = false;
+				this.gameObject.camera.enabled = true;
 			}
 		}
-		else if (((Camera)this.gameObject.camera).enabled && GUI.Button(new Rect((float)(Screen.width - this.btnOffset), (float)(Screen.height - this.btnOffset), (float)this.btnWidth, (float)this.btnWidth), this.btnTextureOff))
+		else if (this.gameObject.camera.enabled && GUI.Button(new Rect(Screen.width - this.btnOffset, Screen.height - this.btnOffset, this.btnWidth, this.btnWidth), this.btnTextureOff))
 		{
-			((Camera)this.FindCamera().camera).enabled = true;
-			((Camera)this.gameObject.camera).enabled = false;
+			this.FindCamera().camera.enabled = true;
+			this.gameObject.camera.enabled = false;
 		}
 	}
 	public virtual GameObject FindCamera()

@@ -240,7 +240,7 @@ public class MuelleColliderGrua : MonoBehaviour {
 		bagBallTexture = bagBalls.renderer.material.mainTexture.name;
 		
 		string[] ballType = null;
-		ballType = bagBallTexture.Split("_"[0]);
+		ballType = bagBallTexture.Split('_');
 		
 		Texture2D ballTexture = Resources.Load("cannon_munitions/balls/ball_"+ballType[2], typeof(Texture2D)) as Texture2D;
 		

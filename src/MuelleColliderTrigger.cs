@@ -555,7 +555,7 @@ public class muelleColliderTrigger : MonoBehaviour
                         Vector3 boatLocalPos = this.transform.InverseTransformPoint(collider.gameObject.transform.position);
                         // Only boats entering from the dock's far side, local x below -10, are
                         // accepted.
-                        if (!(boatLocalPos.x >= -10))
+                        if (boatLocalPos.x < -10)
                         {
                             Debug.Log("Puerto");
 							

@@ -153,8 +153,8 @@ public class OrbitCameraMouse : MonoBehaviour {
 				y -= delta.y * ySpeed * 0.02f;
 				y = Mathf.Clamp(y, 0, 80);
 				
-				dynamic_x =(float) delta.x;
-				dynamic_y =(float) delta.y;
+				dynamic_x = delta.x;
+				dynamic_y = delta.y;
 				
 				rotation = Quaternion.Euler(y, x, 0);
 				position = rotation * new Vector3(0.0f, 0.0f, -distance) + target.position;

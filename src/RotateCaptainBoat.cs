@@ -21,7 +21,7 @@ public class RotateCaptainBoat : MonoBehaviour
 		Debug.Log("Timone Angular Velocity:" + localAngularVelocity.x + "," + localAngularVelocity.y + "," + localAngularVelocity.z);
 		// Local x is the spin about the boat's own right axis; the boat is only turned once that
 		// spin exceeds 1 rad/s in either direction.
-		if (!(Mathf.Abs(localAngularVelocity.x) <= 1f))
+		if (Mathf.Abs(localAngularVelocity.x) > 1f)
 		{
 			// transform.rotation.y is the quaternion's y component, not an angle in degrees, so
 			// the turn applied per frame is small.

@@ -25,14 +25,12 @@ public class ShowHideSirenaFire : MonoBehaviour
 	{
 		mainGameLogic = GameObject.FindWithTag("mainGameScript");
 		scriptMainGameLogic = (MainGameLogic)mainGameLogic.GetComponent("MainGameLogic");
-		Vector3 localPoint = transform.parent.transform.InverseTransformPoint(transform.position);
 		directionalLight = GameObject.Find("Directional light-Pato");
 		areaLight = GameObject.Find("Spotlight-Pato");
 	}
 
 	public virtual void Update()
 	{
-		Vector3 localPoint = transform.parent.transform.InverseTransformPoint(transform.position);
 		// During a fire the lights turn on only once the siren is fully raised; after a fire they
 		// turn off only once it is fully lowered.
 		if (MainGameLogic.thereIsFire)
@@ -63,7 +61,7 @@ public class ShowHideSirenaFire : MonoBehaviour
 		isOpening = true;
 		// The siren rises at 1 local unit per second until its local y reaches 0.718; from -0.766
 		// that takes about 1.5 seconds.
-		if (!(transform.parent.transform.InverseTransformPoint(transform.position).y >= 0.718f))
+		if (transform.parent.transform.InverseTransformPoint(transform.position).y < 0.718f)
 		{
 			// Translating relative to the parent keeps the movement along the parent's up axis
 			// whatever the parent's rotation.
@@ -78,7 +76,7 @@ public class ShowHideSirenaFire : MonoBehaviour
 	{
 		isClosing = true;
 		// Lowers at the same speed until local y reaches -0.766.
-		if (!(transform.parent.transform.InverseTransformPoint(transform.position).y <= -0.766f))
+		if (transform.parent.transform.InverseTransformPoint(transform.position).y > -0.766f)
 		{
 			transform.Translate(-Vector3.up * Time.deltaTime * 1f, transform.parent.transform);
 			return;

@@ -10,7 +10,7 @@ public class UpdateCannonBallIcon : MonoBehaviour
 
 	private MainGameLogic scriptMainGameLogic;
 
-	private Texture2D t;
+	private Texture2D texture;
 
 	private string[] textNameArr;
 
@@ -44,17 +44,17 @@ public class UpdateCannonBallIcon : MonoBehaviour
 		{
 			if (CannonScript.cannonBall != null)
 			{
-				t = (Texture2D)CannonScript.cannonBall.renderer.material.mainTexture;
-				textName = t.name;
+				texture = (Texture2D)CannonScript.cannonBall.renderer.material.mainTexture;
+				textName = texture.name;
 				// Texture names are split on underscore. The ball's texture needs at least two
 				// parts, the second being the ball number.
-				textNameArr = textName.Split("_"[0]);
+				textNameArr = textName.Split('_');
 				ball_num = textNameArr[1];
-				t = (Texture2D)renderer.material.mainTexture;
-				if (t != null)
+				texture = (Texture2D)renderer.material.mainTexture;
+				if (texture != null)
 				{
-					textName = t.name;
-					textNameArr = textName.Split("_"[0]);
+					textName = texture.name;
+					textNameArr = textName.Split('_');
 					// The icon name needs at least three parts with the number third, as in the
 					// loaded icon_cannon_ball_ names; otherwise the icon is reloaded.
 					if (textNameArr.Length < 3 || textNameArr[2] != ball_num)

@@ -46,7 +46,7 @@ public class WaleScript : MonoBehaviour
 			// a spout starts.
 			transform.FindChild("Water Fountain").particleEmitter.emit = false;
 			timeAnim = 0;
-			if (!(randNum <= 0f) && !(randNum >= 0.005f))
+			if (randNum > 0f && randNum < 0.005f)
 			{
 				transform.FindChild("Water Fountain").particleEmitter.emit = true;
 				animation.Play("lanza_sombrero");
