@@ -17,10 +17,10 @@ public class IslandExitTrigger : MonoBehaviour
 		Component[] componentsInChildren = this.transform.GetComponentsInChildren(typeof(Transform));
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
-			Transform transform = (Transform)componentsInChildren[i];
-			if (transform.tag == tag)
+			Transform child = (Transform)componentsInChildren[i];
+			if (child.tag == tag)
 			{
-				return transform.gameObject;
+				return child.gameObject;
 			}
 		}
 		return null;
@@ -36,32 +36,32 @@ public class IslandExitTrigger : MonoBehaviour
 		Texture2D texture2D = null;
 		// Chooses plant 1 to 4, then a variant: plant1 has 1 to 4, plant2 has 1 to 3, plant3 has 1
 		// to 2 and plant4 only 1, since upper bounds are exclusive.
-		int num = UnityEngine.Random.Range(1, 5);
+		int plantType = UnityEngine.Random.Range(1, 5);
 		int index;
-		if (num == 1)
+		if (plantType == 1)
 		{
 			index = UnityEngine.Random.Range(1, 5);
 			texture2D = Resources.Load("plants/bag_plants/plant1/bag_plant_1_" + index, typeof(Texture2D)) as Texture2D;
 		}
-		else if (num == 2)
+		else if (plantType == 2)
 		{
 			index = UnityEngine.Random.Range(1, 4);
 			texture2D = Resources.Load("plants/bag_plants/plant2/bag_plant_2_" + index, typeof(Texture2D)) as Texture2D;
 		}
-		else if (num == 3)
+		else if (plantType == 3)
 		{
 			index = UnityEngine.Random.Range(1, 3);
 			texture2D = Resources.Load("plants/bag_plants/plant3/bag_plant_3_" + index, typeof(Texture2D)) as Texture2D;
 		}
-		else if (num == 4)
+		else if (plantType == 4)
 		{
 			index = 1;
 			texture2D = Resources.Load("plants/bag_plants/plant4/bag_plant_4_" + index, typeof(Texture2D)) as Texture2D;
 		}
 		// Requires characterBag and that child path to exist; OnTriggerExit calls this only after
 		// the character check, not a characterBag check.
-		Transform transform = this.characterBag.transform.Find("Bag null.1/Bag_strawberry");
-		transform.renderer.material.mainTexture = texture2D;
+		Transform bag = this.characterBag.transform.Find("Bag null.1/Bag_strawberry");
+		bag.renderer.material.mainTexture = texture2D;
 	}
 	public virtual void OnTriggerExit(Collider collider)
 	{

@@ -61,9 +61,8 @@ public class LookAtBoat : MonoBehaviour
 			}
 			else
 			{
-				float num = this.transform.localPosition.z + 6f * Time.deltaTime;
 				Vector3 localPosition = this.transform.localPosition;
-				localPosition.z = num;
+				localPosition.z = this.transform.localPosition.z + 6f * Time.deltaTime;
 				this.transform.localPosition = localPosition;
 				Debug.Log("CAmera POSIKTN: " + this.transform.localPosition.z);
 				this.worldPosition = this.lookAt.transform.position;
