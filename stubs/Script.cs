@@ -17,7 +17,6 @@ namespace UnityScript.Lang
 	public class Array
 	{
 		readonly object[] items;
-		public Array(int length) { items = new object[length]; }
 		Array(object[] items) { this.items = items; }
 
 		public int length => items.Length;
